@@ -1,0 +1,5 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+
+public class AdsController : MonoBehaviour {
+}
