@@ -40,7 +40,7 @@ public class AudioFromAnim : MonoBehaviour
             mainCamera[1].Play();
         }
     }
-    public void PlayAudioSFX(int audioToPlay, float volume)
+    public void PlayAudioSFX(int audioToPlay, float volume = 1f)
     {
         if (this.sound != null)
         {
@@ -50,7 +50,7 @@ public class AudioFromAnim : MonoBehaviour
             }
         }
     }
-    public void PlayAudioSFX2(int audioToPlay, float volume)
+    public void PlayAudioSFX2(int audioToPlay, float volume = 1f)
     {
         if (this.sound != null)
         {

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
-using VoxelBusters.RuntimeSerialization;
 using VoxelBusters.NativePlugins;
 
 public class LevelButton : MonoBehaviour

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using VoxelBusters.NativePlugins;
-using VoxelBusters.NativePlugins.UI;
+using static VoxelBusters.NativePlugins.UI;
 
 public class RestoreButton : MonoBehaviour
 {

@@ -1,8 +1,6 @@
-using Stores;
 using UnityEngine;
 using VoxelBusters.NativePlugins;
-using VoxelBusters.NativePlugins.Demo;
-using VoxelBusters.NativePlugins.UI;
+using static VoxelBusters.NativePlugins.UI;
 using UnityEngine.UI;
 
 public class ShareButton : MonoBehaviour

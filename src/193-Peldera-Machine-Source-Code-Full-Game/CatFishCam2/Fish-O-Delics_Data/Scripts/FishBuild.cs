@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using VoxelBusters.NativePlugins;
-using VoxelBusters.NativePlugins.Demo;
 
 public class FishBuild : MonoBehaviour
 {
