@@ -5,6 +5,7 @@ using System.Globalization;
 
 public class DailyRewardsButton : MonoBehaviour
 {
+    enum Language { Brazil = (int)LocalizationText.languages.Portuguese, Chinese = (int)LocalizationText.languages.ChineseSimplified, French = (int)LocalizationText.languages.French, German = (int)LocalizationText.languages.German, Japanese = (int)LocalizationText.languages.Japanese, Korean = (int)LocalizationText.languages.Korean, Dutch = -1, Indonesian = -1, Italian = -1 }
     private Vector3 originalSize;
     Color blueOutlineText = new Color(0f, 0.6627451f, 0.7882353f, 1f);
 
