@@ -17,7 +17,7 @@ public partial class Scene
 	static GameObject splash, bgMainMenu, mainMenu, gameLogicObject;
 	static GameLogic gameLogic;
 
-	static void Build()
+	public static void Build()
 	{
 		roots = new List<GameObject>();
 		Cameras();

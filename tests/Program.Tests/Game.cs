@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Starts the game as the program does, on a save of its own: scene 0 through the player, a fixed seed, and what the
+// stand-ins print kept in Out.
+public class Game : IDisposable
+{
+	public readonly string dir;
+	readonly StringWriter output = new StringWriter();
+	readonly TextWriter console = Console.Out;
+
+	public Game(string dir = null, string platform = "Android")
+	{
+		this.dir = dir ?? Directory.CreateTempSubdirectory("game").FullName;
+		Environment.SetEnvironmentVariable("UNITY_PREFS", Path.Combine(this.dir, "prefs.json"));
+		Environment.SetEnvironmentVariable("UNITY_CLOUD", Path.Combine(this.dir, "cloud.json"));
+		Environment.SetEnvironmentVariable("UNITY_SEED", "1");
+		Environment.SetEnvironmentVariable("UNITY_PLATFORM", platform);
+		Console.SetOut(output);
+		Player.Register(0, Scene.Build);
+		Player.LoadScene(0);
+	}
+
+	// what the game and the stand-ins printed since the last call
+	public string Out()
+	{
+		var text = output.ToString();
+		output.GetStringBuilder().Clear();
+		return text;
+	}
+
+	public static int Int(string key) { return EncryptedPlayerPrefs.GetInt(key); }
+
+	public void Dispose()
+	{
+		Console.SetOut(console);
+	}
+}
