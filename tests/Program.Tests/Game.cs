@@ -13,14 +13,17 @@ public class Game : IDisposable
 	readonly StringWriter output = new StringWriter();
 	readonly TextWriter console = Console.Out;
 
-	public Game(string dir = null, string platform = "Android")
+	// a fresh save starts past the tutorial (Tutorial = 9) unless tutorial is -1
+	public Game(string dir = null, int tutorial = 9, string platform = "Android")
 	{
+		bool fresh = dir == null;
 		this.dir = dir ?? Directory.CreateTempSubdirectory("game").FullName;
 		Environment.SetEnvironmentVariable("UNITY_PREFS", Path.Combine(this.dir, "prefs.json"));
 		Environment.SetEnvironmentVariable("UNITY_CLOUD", Path.Combine(this.dir, "cloud.json"));
 		Environment.SetEnvironmentVariable("UNITY_SEED", "1");
 		Environment.SetEnvironmentVariable("UNITY_PLATFORM", platform);
 		Console.SetOut(output);
+		if (fresh && tutorial >= 0) EncryptedPlayerPrefs.SetInt("Tutorial", tutorial);
 		Player.Register(0, Scene.Build);
 		Player.LoadScene(0);
 	}

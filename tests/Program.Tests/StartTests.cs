@@ -7,7 +7,7 @@ public class StartTests
 	public void FirstStartSeedsTheSaveAndShowsTheMainMenu()
 	{
 		string dir;
-		using (var game = new Game())
+		using (var game = new Game(tutorial: -1))
 		{
 			dir = game.dir;
 			Assert.True(Player.Find("Splash").activeSelf);
