@@ -18,7 +18,7 @@ public class GoogleConnect : UnityEngine.MonoBehaviour
 		}
 		else if (UnityEngine.Application.internetReachability != UnityEngine.NetworkReachability.NotReachable)
 		{
-			if (UnityEngine.PlayerPrefs.GetInt("GoogleSignIn") == 1)
+			if (EncryptedPlayerPrefs.GetInt("GoogleSignIn") == 1)
 			{
 				GetComponent<UnityEngine.SpriteRenderer>().sharedMaterial = pixelPerfect;
 			}
@@ -76,12 +76,12 @@ public class GoogleConnect : UnityEngine.MonoBehaviour
 		transform.localScale = originalSize;
 		GetComponent<AudioFromAnim>().PlayAudioSFX(0, 1f);
 
-		if (UnityEngine.PlayerPrefs.GetInt("GoogleSignIn") == 1)
+		if (EncryptedPlayerPrefs.GetInt("GoogleSignIn") == 1)
 		{
 			if (UnityEngine.Application.internetReachability != UnityEngine.NetworkReachability.NotReachable)
 			{
 				GetComponent<UnityEngine.SpriteRenderer>().sharedMaterial = blackWhite;
-				UnityEngine.PlayerPrefs.SetInt("GoogleSignIn", 0);
+				EncryptedPlayerPrefs.SetInt("GoogleSignIn", 0);
 				Google.GoogleSignIn.DefaultInstance.SignOut();
 			}
 		}

@@ -48,7 +48,8 @@ namespace UnityEngine
 		}
 
 		// for the scene: a clip named `state` of `length` seconds, started by Play(state) or when the parameter `start`
-		// is set: a trigger or bool name ("Boing": set / set true) or an integer ("miniGame=3")
+		// is set: a trigger or bool name ("Boing": set / set true) or an integer ("miniGame=3"), with further conditions on
+		// the other parameters after '&' ("Win&miniGame=1")
 		public void AddClip(string state, float length, string start, params AnimationEvent[] events)
 		{
 			clips.Add(new Clip { state = state, length = length, start = start, events = events });
@@ -65,10 +66,17 @@ namespace UnityEngine
 			names.TryGetValue(id, out name);
 			string cond = name == null ? null : value is int ? name + "=" + value : value is bool b && b ? name : null;
 			if (cond == null) return;
-			Clip clip = clips.FirstOrDefault(c => c.start == cond);
+			Clip clip = clips.FirstOrDefault(c => c.start == cond || c.start != null && c.start.StartsWith(cond + "&") && c.start.Split('&').Skip(1).All(Holds));
 			if (clip == null) return;
 			if (trigger) values.Remove(id);
 			Enter(0, clip.state, clip, 0);
+		}
+
+		// a further condition of a clip's start: "name=3" an integer, "name" a bool that is true
+		bool Holds(string cond)
+		{
+			var p = cond.Split('=');
+			return p.Length == 2 ? GetInteger(p[0]) == int.Parse(p[1]) : GetBool(cond);
 		}
 
 		T Get<T>(int id) { object v; return values.TryGetValue(id, out v) && v is T t ? t : default(T); }
@@ -95,6 +103,9 @@ namespace UnityEngine
 
 		// back to the start: no parameters, no state
 		public void Rebind() { values.Clear(); layers.Clear(); }
+
+		// as in Unity, the Animator of an object that goes inactive starts afresh when it comes back
+		void OnDisable() { if (!gameObject.activeInHierarchy) Rebind(); }
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{

@@ -56,6 +56,7 @@ namespace UnityEngine
 			Time.timeScale = 1;
 			Input.backFrame = -1;
 			EasyTouch.Reset();
+			Random.Reseed();
 			scheduler.Clear();
 			OnLoop(() => Load(sceneIndex));
 		}
@@ -118,6 +119,7 @@ namespace UnityEngine
 			if (g == null) return;
 			var field = g.GetComponent<UI.InputField>();
 			if (field == null) { Print(target + " has no InputField"); return; }
+			if (!field.interactable || !g.activeInHierarchy) { Print("can't type into " + target + ": it is not interactable"); return; }
 			Frame(() => field.text = text);
 		}
 

@@ -1,6 +1,6 @@
 // Stands in for Unity's engine (UnityEngine): renderers (SpriteRenderer, LineRenderer) and the assets they draw
 // (Sprite, Material, Texture2D, Gradient). Headless: nothing is drawn, the renderers keep what the game sets and
-// `show` prints the sprite and its colour.
+// `show` prints the sprite, its colour and material.
 namespace UnityEngine
 {
 	public enum TextureFormat { RGB24 = 3, ARGB32 = 5 }
@@ -58,7 +58,7 @@ namespace UnityEngine
 		{
 			if (!enabled || sprite == null) return null;
 			string shown = string.IsNullOrEmpty(sprite.name) ? sprite.rect.width + "x" + sprite.rect.height : sprite.name;
-			return "sprite " + shown + (color == Color.white ? "" : " " + color);
+			return "sprite " + shown + (color == Color.white ? "" : " " + color) + (sharedMaterial == null ? "" : " material " + sharedMaterial.name);
 		}
 	}
 

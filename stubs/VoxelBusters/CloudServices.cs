@@ -71,7 +71,10 @@ namespace VoxelBusters.NativePlugins
 		static void Set(string key, JsonNode value)
 		{
 			JsonObject root = CloudFile.Load();
-			CloudFile.Section(root, "keys")[key] = value;
+			JsonObject keys = CloudFile.Section(root, "keys");
+			if (JsonNode.DeepEquals(keys[key], value))
+				return;
+			keys[key] = value;
 			CloudFile.Save(root);
 		}
 	}
@@ -87,10 +90,23 @@ namespace VoxelBusters.NativePlugins
 			return path;
 		}
 
+		// the file as last read or written, kept while the file stays unchanged (the game saves every key on each change)
+		static string cachedPath;
+		static DateTime cachedTime;
+		static JsonObject cached;
+
 		internal static JsonObject Load()
 		{
-			string path = FilePath();
-			return File.Exists(path) ? JsonNode.Parse(File.ReadAllText(path)).AsObject() : new JsonObject();
+			string path = Path.GetFullPath(FilePath());
+			if (!File.Exists(path))
+				return new JsonObject();
+			if (path != cachedPath || File.GetLastWriteTimeUtc(path) != cachedTime)
+			{
+				cached = JsonNode.Parse(File.ReadAllText(path)).AsObject();
+				cachedPath = path;
+				cachedTime = File.GetLastWriteTimeUtc(path);
+			}
+			return cached;
 		}
 
 		internal static JsonObject Section(JsonObject root, string name)
@@ -109,6 +125,9 @@ namespace VoxelBusters.NativePlugins
 			string path = Path.GetFullPath(FilePath());
 			Directory.CreateDirectory(Path.GetDirectoryName(path));
 			File.WriteAllText(path, root.ToJsonString(new JsonSerializerOptions { WriteIndented = true, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
+			cached = root;
+			cachedPath = path;
+			cachedTime = File.GetLastWriteTimeUtc(path);
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -23,6 +24,10 @@ public class Game : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_SEED", "1");
 		Environment.SetEnvironmentVariable("UNITY_PLATFORM", platform);
 		Console.SetOut(output);
+		// a new start is a new process: no handler of an earlier run's objects is left on the static events
+		var flags = BindingFlags.NonPublic | BindingFlags.Static;
+		typeof(EncryptedPlayerPrefs).GetField("OnValueChanged", flags).SetValue(null, null);
+		typeof(VoxelBusters.NativePlugins.CloudServices).GetField("KeyValueStoreDidInitialiseEvent", flags).SetValue(null, null);
 		if (fresh && tutorial >= 0) EncryptedPlayerPrefs.SetInt("Tutorial", tutorial);
 		Player.Register(0, Scene.Build);
 		Player.LoadScene(0);

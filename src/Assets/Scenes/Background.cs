@@ -138,8 +138,8 @@ public partial class Scene
 			face.catSlot = s + 1;
 			face.spritesMouth = Sprites("mouth ", Numbers(11));
 			face.eyeLids = Sprites("eyelid ", Numbers(36));
-			// Body/0/0/0 is the rod; its child 1 the line
-			var rod = Obj("Rod", Obj("Hand", Obj("Arm", body)), SR);
+			// Body/0/0 is the rod: its child 0 the reel, 1 the line
+			var rod = Obj("Rod", Obj("Arm", body), SR);
 			Obj("Reel", rod, SR);
 			Obj("Line", rod, typeof(LineRenderer)).AddComponent<LineBehaviour>();
 			Obj("Balloon", puppet, Anim);

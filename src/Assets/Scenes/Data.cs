@@ -59,11 +59,11 @@ public partial class Scene
 		return q;
 	}
 
-	// ModifyPlayerPrefs.keys: the keys SaveData sends to the cloud (integers; index 3 is the FishNumbers string) and
-	// RestoreData copies back
+	// ModifyPlayerPrefs.keys: the keys SaveData sends to the cloud (integers, and the strings FishNumbers and Treasures)
+	// and RestoreData copies back
 	static IEnumerable<string> SaveKeys()
 	{
-		var k = new List<string> { "coin_currency_ID", "jewel_currency_ID", "Tutorial", "FishNumbers", "CatCollection", "GearUnlock",
+		var k = new List<string> { "coin_currency_ID", "jewel_currency_ID", "Tutorial", "FishNumbers", "Treasures", "CatCollection", "GearUnlock",
 			"TotalBait", "RepairGear", "RodLaunches", "FishPorcentage", "ShareApp", "Later", "DailyRewards", "VIPMember", "NewFish",
 			"NewTreasure", "FishestoLevel", "Level", "ExtraSlot", "TotalCapture", "PromoNumber", "PromoNotif", "DayNight", "UsedCode1",
 			"MaxScore1", "DaysLogged", "ShareLater", "FirstLegendary", "MagnetTutorial" };

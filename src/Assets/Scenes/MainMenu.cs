@@ -13,10 +13,11 @@ public partial class Scene
 		mainMenu = Obj("MainMenu", null);
 		for (int s = 0; s < 3; s++) Spot(s);
 
-		var level = Button<LevelButton>("LevelButton", mainMenu, Circle);
+		var level = Button<LevelButton>("LevelButton", mainMenu, Circle, Anim);
 		Obj("Icon", level.gameObject, SR);
 		Label("Level", level.gameObject, "01");
-		level.barLevel = Obj("Bar", level.gameObject, SR);
+		level.barLevel = Obj("Bar", level.gameObject, SR, Anim);
+		Obj("Frame", level.barLevel, SR);
 		Obj("Fill", level.barLevel, Anim, SR);
 		Obj("Plus", level.gameObject, SR);
 		level.whiskas = Off(Obj("Whiskas", level.gameObject, PS)).GetComponent<ParticleSystem>();
@@ -107,7 +108,7 @@ public partial class Scene
 		DressClimate(climate.AddComponent<ClimateLogic>());
 
 		var rate = Off(Obj("RateBanner", mainMenu));
-		Obj("Banner", rate, Anim);
+		rateBanner = RateBanner(rate);
 
 		var customize = Off(Obj("CustomizeBalloons", mainMenu, SR));
 		var levelUp = Off(Obj("LevelUp", mainMenu, SR));

@@ -33,14 +33,22 @@ public partial class Scene
 		Background();
 		MainMenu();
 		Banners();
+		Status();
+		GearBanner(); SpotBanner(); IdleFishing();
+		DailyRewards(); Tasks(); Weather();
+		Settings(); Pickups();
+		Catch();
 		Splash();
 		FishData();
+		Aquarium();
+		Treasure();
 		gameLogic.bgCamera = bgCamera;
 		gameLogic.mainMenu = mainMenu;
 		prefs.gameLogic = gameLogic;
 		bgMainMenu.SetActive(false);
 		mainMenu.SetActive(false);
 		gameLogicObject.SetActive(false);
+		Store(); // last: it joins the store to the banners built before
 		Join();
 	}
 

@@ -150,7 +150,7 @@ public class AquariumGameLogic2 : MonoBehaviour
             char[] fishList = EncryptedPlayerPrefs.GetString("FishNumbers").ToCharArray();
 
             //Percorre todos os peixes, e guarda suas posições na variavel auxiliar sempre que ele esta desbloqueado
-            for (int i = 0; i < fishList.Length - 7; i++)
+            for (int i = 0; i < fishList.Length - 8; i++)
             {
                 if (fishList[i] != '0')
                 {

@@ -12,6 +12,7 @@ public class AquariumScroll : MonoBehaviour {
 	float y;
 	float desa = .3f;
 	float speed = .5f;
+	const float bottom = 41.8f; //la altura del fondo del acuario (TreasurePlayer.camBotLimit)
 
 	void OnEnable() {
 		EasyTouch.On_TouchStart += TouchStart;
@@ -20,7 +21,7 @@ public class AquariumScroll : MonoBehaviour {
 	}
 
 	void DragAquarium() {
-		y = Mathf.Clamp(bgAquarium.transform.localPosition.y + Time.deltaTime * speed, 0, 10);
+		y = Mathf.Clamp(bgAquarium.transform.localPosition.y + Time.deltaTime * speed, 0, bottom);
 		fPosy = y;
 		bgAquarium.transform.localPosition = new Vector3(bgAquarium.transform.localPosition.x, y, bgAquarium.transform.localPosition.z);
 		if (speed > 0) {
@@ -43,7 +44,7 @@ public class AquariumScroll : MonoBehaviour {
 
 	void TouchDown(Gesture gesture) {
 		posy = gesture.GetTouchToWordlPoint(10).y;
-		bgAquarium.transform.localPosition = new Vector3(bgAquarium.transform.localPosition.x, Mathf.Clamp(posy - iPosy, 0, 10), bgAquarium.transform.localPosition.z);
+		bgAquarium.transform.localPosition = new Vector3(bgAquarium.transform.localPosition.x, Mathf.Clamp(posy - iPosy, 0, bottom), bgAquarium.transform.localPosition.z);
 	}
 
 	void TouchUp(Gesture gesture) {

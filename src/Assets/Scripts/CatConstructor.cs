@@ -75,11 +75,11 @@ public class CatConstructor : MonoBehaviour
         {
             if (EncryptedPlayerPrefs.GetInt("Slot" + i + "Rod6") == 0 && EncryptedPlayerPrefs.GetInt("SlotSelectedRod" + i) == 6)
             {
-                EncryptedPlayerPrefs.SetInt("Slot" + i + "Rod" + i, 1);
+                EncryptedPlayerPrefs.SetInt("Slot" + i + "Rod6", 1);
             }
             if (EncryptedPlayerPrefs.GetInt("Slot" + i + "Line6") == 0 && EncryptedPlayerPrefs.GetInt("SlotSelectedLine" + i) == 6)
             {
-                EncryptedPlayerPrefs.SetInt("Slot" + i + "Line" + i, 1);
+                EncryptedPlayerPrefs.SetInt("Slot" + i + "Line6", 1);
             }
         }
 

@@ -8,6 +8,7 @@ public class EnvelopeButton : MonoBehaviour
 
     void OnEnable()
     {
+        originalSize = transform.localScale;
         if (Application.internetReachability != NetworkReachability.NotReachable && Advertisement.IsReady("rewardedVideo"))
         {
             if (settingsButton.enabled)

@@ -73,7 +73,7 @@ public class LevelButton : MonoBehaviour
             }
             else
             {
-                minigame3 = true;
+                minigame3 = false;
             }
         }
 

@@ -138,14 +138,6 @@ public class SecretCodes : MonoBehaviour
 				EncryptedPlayerPrefs.SetInt("CatCollection", EncryptedPlayerPrefs.GetInt("CatCollection") + 1);
 
 			EncryptedPlayerPrefs.SetInt("CatCharacter9", 1);
-			EncryptedPlayerPrefs.SetInt("Slot1Rod6", 1);
-			EncryptedPlayerPrefs.SetInt("Slot2Rod6", 1);
-			EncryptedPlayerPrefs.SetInt("Slot3Rod6", 1);
-
-			EncryptedPlayerPrefs.SetInt("Slot1Line6", 1);
-			EncryptedPlayerPrefs.SetInt("Slot2Line6", 1);
-			EncryptedPlayerPrefs.SetInt("Slot3Line6", 1);
-
 			for (int i = 1; i < 4; i++)
 			{
 				if(EncryptedPlayerPrefs.GetInt("Slot" + i + "Rod6") == 0)
@@ -154,6 +146,14 @@ public class SecretCodes : MonoBehaviour
 				if(EncryptedPlayerPrefs.GetInt("Slot" + i + "Line6") == 0)
 					EncryptedPlayerPrefs.SetInt("GearUnlock", EncryptedPlayerPrefs.GetInt("GearUnlock") + 1);
 			}
+
+			EncryptedPlayerPrefs.SetInt("Slot1Rod6", 1);
+			EncryptedPlayerPrefs.SetInt("Slot2Rod6", 1);
+			EncryptedPlayerPrefs.SetInt("Slot3Rod6", 1);
+
+			EncryptedPlayerPrefs.SetInt("Slot1Line6", 1);
+			EncryptedPlayerPrefs.SetInt("Slot2Line6", 1);
+			EncryptedPlayerPrefs.SetInt("Slot3Line6", 1);
 
 			catUnlocked.AchievementProgressLogic();
 			gearUnlocked.AchievementProgressLogic();

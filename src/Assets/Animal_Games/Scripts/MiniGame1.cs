@@ -735,7 +735,7 @@ public class MiniGame1 : MonoBehaviour {
                 if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android) {
                     bool thereIsFish = false;
                     for (int i = 1; i < 4; i++) {
-                        if (EncryptedPlayerPrefs.HasKey("PossibleCaptureFish" + catSlot)) {
+                        if (EncryptedPlayerPrefs.HasKey("PossibleCaptureFish" + i)) {
                             thereIsFish = true;
                             break;
                         }
@@ -948,7 +948,7 @@ public class MiniGame1 : MonoBehaviour {
                 if(Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android) {
                     bool thereIsFish = false;
                     for(int i = 1; i < 4; i++) {
-                        if(EncryptedPlayerPrefs.HasKey("PossibleCaptureFish" + catSlot)) {
+                        if(EncryptedPlayerPrefs.HasKey("PossibleCaptureFish" + i)) {
                             thereIsFish = true;
                             break;
                         }
@@ -985,7 +985,7 @@ public class MiniGame1 : MonoBehaviour {
                 if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android) {
                     bool thereIsFish = false;
                     for (int i = 1; i < 4; i++) {
-                        if (EncryptedPlayerPrefs.HasKey("PossibleCaptureFish" + catSlot)) {
+                        if (EncryptedPlayerPrefs.HasKey("PossibleCaptureFish" + i)) {
                             thereIsFish = true;
                             break;
                         }

@@ -55,7 +55,7 @@ public class TreasureButton : MonoBehaviour
         EncryptedPlayerPrefs.DeleteKey("FirstDayTreasure");
         EncryptedPlayerPrefs.DeleteKey("GiftSpecialTreasure");
 
-        dailyRewardsButton.GetComponent<DailyRewardsButton>().StopCoroutine(dailyRewardsButton.GetComponent<DailyRewardsButton>().IdleChest());
+        dailyRewardsButton.GetComponent<DailyRewardsButton>().StopAllCoroutines();
 
         dailyRewardsButton.GetComponent<DailyRewardsButton>().SpecialTreasureLogic();
 

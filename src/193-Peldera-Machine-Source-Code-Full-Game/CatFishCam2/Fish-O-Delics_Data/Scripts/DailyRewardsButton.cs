@@ -56,7 +56,7 @@ public class DailyRewardsButton : MonoBehaviour
                 int[] possibleNumbers = { 3, 5, 7 };
                 int indexNumber = UnityEngine.Random.Range(0, possibleNumbers.Length);
                 EncryptedPlayerPrefs.SetInt("SpecialTreasure", possibleNumbers[indexNumber]);
-                EncryptedPlayerPrefs.SetString("LoginDay", startDay.ToString());
+                EncryptedPlayerPrefs.SetString("LoginDay", DateTime.Now.Date.ToString());
             }
             loginDay = DateTime.Parse(EncryptedPlayerPrefs.GetString("LoginDay"), CultureInfo.InvariantCulture);
         }

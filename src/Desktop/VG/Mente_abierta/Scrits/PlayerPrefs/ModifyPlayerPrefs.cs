@@ -514,7 +514,7 @@ public class ModifyPlayerPrefs : MonoBehaviour
             saving = true;
             for (int i = 0; i < keys.Count; i++)
             {
-                if (i != 3)
+                if (keys[i] != "FishNumbers" && keys[i] != "Treasures")
                 {
                     if (EncryptedPlayerPrefs.HasKey(keys[i]))
                     {
