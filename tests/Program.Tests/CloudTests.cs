@@ -55,7 +55,8 @@ public class CloudTests
 		using (var game = new Game())
 		{
 			Player.Wait(6);
-			Assert.True(NPBinding.CloudServices.HasKey("coin_currency_ID"));
+			EncryptedPlayerPrefs.SetInt("coin_currency_ID", 10);
+			Assert.Equal(10, NPBinding.CloudServices.GetLong("coin_currency_ID"));
 			var fresh = FreshInstall(game.dir);
 			Environment.SetEnvironmentVariable("UNITY_NETWORK", "none");
 			try

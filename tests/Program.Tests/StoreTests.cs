@@ -177,7 +177,7 @@ public class StoreTests
 			Assert.Contains("Watch 2000 more to become VIP", Player.Show("PowerupsBanner/Become"));
 			Assert.Contains("Price: \"$0.99\"", Player.Show("PowerUpButton1"));
 			Assert.Contains("Price: \"Bought\"", Player.Show("PowerUpButton2"));
-			Assert.False(On("PowerUpButton5"), "5 on");
+			Assert.False(On("PowerUpButton5"));
 			Player.Tap("PowerUpButton2");
 			Player.Wait(0.5f);
 			Assert.DoesNotContain("powerup2_id", game.Out());
@@ -194,7 +194,7 @@ public class StoreTests
 			Assert.Contains("Price: \"Bought\"", Player.Show("PowerUpButton5"));
 			Player.Back();
 			Player.Wait(1);
-			Assert.False(Player.Find("PowerupsScreen").activeSelf, "open");
+			Assert.False(Player.Find("PowerupsScreen").activeSelf);
 			Assert.True(On("MainMenu/StoreButton"));
 			Assert.DoesNotContain("Exception", game.Out());
 		}

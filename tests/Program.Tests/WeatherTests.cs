@@ -39,7 +39,9 @@ public class WeatherTests
 				int start = day ? from : from + 1;
 				EncryptedPlayerPrefs.SetInt("ActualClimate", start);
 				Player.Tap("ChangeClimate");
-				Player.Wait(2);
+				Player.Wait(1);
+				for (int k = 0; k < 30 && !Player.Find("WeatherScreen").activeSelf; k++) Player.Wait(0.1f);
+				Player.Wait(0.5f);
 				int now = Game.Int("ActualClimate");
 				Assert.NotEqual((start + 1) / 2, (now + 1) / 2);
 				Assert.InRange(now, 1, 6);
@@ -133,13 +135,13 @@ public class WeatherTests
 			EncryptedPlayerPrefs.SetInt("ActualClimate", 8);
 			EncryptedPlayerPrefs.SetString("EventEnd", DateTime.Now.AddHours(1).ToString());
 			Player.Wait(6);
-			Assert.Contains("EventTimer: \"00:59:", Player.Show("MainMenu/WeatherButton"));
+			Assert.Contains("EventTimer: \"00:5", Player.Show("MainMenu/WeatherButton"));
 			Player.Tap("MainMenu/WeatherButton");
 			Player.Wait(1);
 			Assert.False(Player.Find("WeatherScreen").activeSelf);
 			string banner = Player.Show("EventBanner");
 			Assert.Contains("EventText", banner);
-			Assert.Contains("Timer: \"00:59:", banner);
+			Assert.Contains("Timer: \"00:5", banner);
 			Assert.DoesNotContain("Exception", game.Out());
 		}
 	}

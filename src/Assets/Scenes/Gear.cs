@@ -172,6 +172,11 @@ public partial class Scene
 		cancel.gearDescription = desc;
 		cancel.catSlots = catSlots;
 		cancel.bottleParent = mainMenu.transform.Find("Bottle").gameObject;
+		var tb = gameLogic.tutorialButton.GetComponent<TutorialButton>();
+		tb.rodButton = tabs[1].gameObject;
+		tb.basicRodButton = rodList.transform.GetChild(0).gameObject;
+		tb.basicLineButton = lineList.transform.GetChild(0).gameObject;
+		tb.basicBaitButton = baitList.transform.GetChild(0).gameObject;
 
 		var onAgain = new List<Collider2D>(gear.GetComponentsInChildren<Collider2D>(true));
 		onAgain.Remove(ready.GetComponent<Collider2D>());

@@ -123,7 +123,6 @@ public partial class Scene
 		climateLogic.catnipParent = catnip;
 		climateLogic.catsButton = catsButtons;
 
-		gameLogic.tutorialButton = mainMenu.transform.Find("TutorialButton").gameObject;
 		gameLogic.cat1Animation = catPuppets[0].transform.GetChild(0).gameObject;
 		gameLogic.catButton1 = catsButtons[0].GetComponent<BoxCollider2D>();
 		gameLogic.storeCount = storeButton.GetComponent<Animator>();
@@ -170,10 +169,12 @@ public partial class Scene
 		cat.garbageImage = Sprites("garbage ", new[] { "0", "1", "2", "3", "4" });
 	}
 
-	// the tutorial: the cat's three balloons (sizes 0..2) and the menu objects hidden until the tutorial opens them
+	// the tutorial: the cat's three balloons (sizes 0..2) and the menu objects hidden until the tutorial opens them; a
+	// root, not under MainMenu: the main menu's return after the first catch must not rerun its OnEnable (that hides them)
 	static void Tutorial(GameObject[] hidden, SpriteRenderer plus)
 	{
-		var tb = Button<TutorialButton>("TutorialButton", mainMenu, null);
+		var tb = Button<TutorialButton>("TutorialButton", null, null);
+		gameLogic.tutorialButton = tb.gameObject;
 		tb.gameObject.SetActive(false);
 		var balloons = new GameObject[3];
 		for (int i = 0; i < 3; i++)

@@ -66,7 +66,7 @@ public partial class Scene
 		tp.bgAquarium = sea;
 		tp.bgCamera = bgCamera;
 		tp.tapTutorial = Off(Obj("TreasureTap", game, Anim, Text)).GetComponent<Animator>();
-		tp.shadow = Obj("Shadow", Obj("Splash", null, PS), SR).transform;
+		tp.shadow = Obj("Shadow", Obj("WaterSplash", null, PS), SR).transform;
 		tp.shadow.position = new Vector3(0, -3, 0);
 		foreach (var b in purple.GetComponentsInChildren<Barrier3Controller>(true)) b.player = tp;
 
