@@ -24,7 +24,7 @@ public class StartTests
 				Assert.True(EncryptedPlayerPrefs.HasKey("DailyFishes" + i));
 			var menu = Player.Show("MainMenu");
 			Assert.Contains("Coins: \"0\"", menu);
-			Assert.Contains("Meow! Welcome to the dock!", menu);
+			Assert.Contains("Meow! Welcome to the dock!", Player.Show("TutorialButton"));
 			Assert.DoesNotContain("Exception", game.Out());
 			EncryptedPlayerPrefs.SetInt("coin_currency_ID", 123);
 			Player.Wait(1);

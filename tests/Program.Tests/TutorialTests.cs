@@ -4,7 +4,7 @@ using Xunit;
 // Job 2: the tutorial from the first start (no Tutorial key) to Tutorial = 9, and a restart in the middle of it.
 public class TutorialTests
 {
-	// a tap on the screen (or on a target) and the balloon's 0.8 s
+	// a tap on a target (or anywhere) and the wait that lets the next balloon grow (0.8 s at least)
 	static void Tap(string target = null, float wait = 1)
 	{
 		if (target == null) Player.Tap(0, 0); else Player.Tap(target);
@@ -13,27 +13,39 @@ public class TutorialTests
 	static void Taps(int n) { for (int i = 0; i < n; i++) Tap(); }
 	static string Balloon(int size) { return Player.Show("TutorialButton/Balloon" + size); }
 
+	// from the welcome to the basic rod chosen (Tutorial 1): the talk, the cat, the rods tab, the rod
+	static void ToTheRod()
+	{
+		Player.Wait(6);
+		Assert.Contains("Text: \"Meow! Welcome to the dock!\"", Balloon(1));
+		Taps(14);
+		Assert.Contains("Text: \"Tap me to open my gear.\"", Balloon(1));
+		Tap("CatsButton1", 1.5f);
+		Taps(2);
+		Tap("RodsTab");
+		Taps(2);
+		Tap("RodList/Rod1");
+		Assert.Equal(1, Game.Int("Tutorial"));
+	}
+
+	// from the line tab to the 1000 coins (Tutorial 2)
+	static void ToTheCoins()
+	{
+		Tap("LinesTab");
+		Taps(3);
+		Assert.Contains("Text: \"Here are 1000 coins, buy the basic line!\"", Balloon(2));
+		Tap();
+		Assert.Equal(2, Game.Int("Tutorial"));
+		Assert.Equal(1000, Game.Int("coin_currency_ID"));
+	}
+
 	[Fact]
 	public void TapsThroughEveryStepToTheEnd()
 	{
 		using (var game = new Game(tutorial: -1))
 		{
-			Player.Wait(6);
-			Assert.Contains("Text: \"Meow! Welcome to the dock!\"", Balloon(1));
-			Taps(14);
-			Assert.Contains("Text: \"Tap me to open my gear.\"", Balloon(1));
-			Tap("CatsButton1", 1.5f);
-			Taps(2);
-			Tap("RodsTab");
-			Taps(2);
-			Tap("RodList/Rod1");
-			Assert.Equal(1, Game.Int("Tutorial"));
-			Tap("LinesTab");
-			Taps(3);
-			Assert.Contains("Text: \"Here are 1000 coins, buy the basic line!\"", Balloon(2));
-			Tap();
-			Assert.Equal(2, Game.Int("Tutorial"));
-			Assert.Equal(1000, Game.Int("coin_currency_ID"));
+			ToTheRod();
+			ToTheCoins();
 			Tap("LineList/Line1");
 			Tap("DescriptionBanner/ConfirmButton");
 			Assert.Equal(3, Game.Int("Tutorial"));
@@ -47,24 +59,26 @@ public class TutorialTests
 			Assert.Equal(6, Game.Int("Tutorial"));
 			Assert.Contains("Text: \"Something is biting!\"", Balloon(0));
 			Taps(2);
+			// the first catch: tap to reel in, swipe the way the arrow points while the fish jumps
 			Player.Tap("CatsButton1");
 			Player.Wait(3.5f);
 			var mg = Player.Find("BGMainMenu/Cats").GetComponent<MiniGame1>();
-			string log = "";
+			string hints = "";
 			for (int i = 0; i < 600 && mg.enabled && !Player.Find("CaptureBanner").activeInHierarchy; i++)
 			{
 				if (mg.swipe && Player.Find("ArrowRig").GetComponent<Animator>().GetBool("Enter"))
 				{
 					float z = Player.Find("Arrow").transform.localEulerAngles.z;
-					log += Player.Show("TapTutorial");
+					hints += Player.Show("TapTutorial");
 					Player.Swipe(z == 180 ? "left" : z == 90 ? "up" : z == 270 ? "down" : "right");
 					Player.Wait(1.5f);
 				}
 				else Player.Tap(0, 3);
 			}
 			Player.Wait(6);
+			Assert.Contains("\"Swipe!\"", hints);
 			Assert.Equal(7, Game.Int("Tutorial"));
-			game.Out();
+			// OK: back on the dock the level button levels up (Tutorial 8) and the cat says so
 			Tap("CaptureBanner/OkSellButton", 3);
 			Assert.Equal(8, Game.Int("Tutorial"));
 			Assert.Equal(2, Game.Int("Level"));
@@ -72,8 +86,26 @@ public class TutorialTests
 			Taps(6);
 			Assert.Contains("Text: \"Have fun fishing! Tap to start.\"", Balloon(1));
 			Tap(null, 2);
-			var o = Player.Show() + game.Out() + Game.Int("Tutorial");
-			System.IO.File.WriteAllText("/tmp/tu/out", o);
+			Assert.Equal(9, Game.Int("Tutorial"));
+			Assert.False(Player.Find("TutorialButton").activeSelf);
+			Assert.Contains("LevelButton: animator Boing LVLUP, collider on", Player.Show("LevelButton"));
+			var output = game.Out();
+			Assert.Contains("achievement \"Tutorial done! now it’s my turn!\": 100%", output);
+			Assert.DoesNotContain("Exception", output);
+		}
+	}
+
+	// quitting with the rod chosen: the next start reopens the gear banner at the line tab
+	[Fact]
+	public void ARestartResumesAtTheSavedStep()
+	{
+		using (var game = new Game(tutorial: -1))
+		{
+			ToTheRod();
+			Player.LoadScene(0);
+			Player.Wait(6);
+			Assert.True(Player.Find("GearBanner").activeInHierarchy);
+			ToTheCoins();
 		}
 	}
 }

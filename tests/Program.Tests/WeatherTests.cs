@@ -39,8 +39,9 @@ public class WeatherTests
 				int start = day ? from : from + 1;
 				EncryptedPlayerPrefs.SetInt("ActualClimate", start);
 				Player.Tap("ChangeClimate");
+				// the banner opens again once the old climate's stars and rain have died out
 				Player.Wait(1);
-				for (int k = 0; k < 30 && !Player.Find("WeatherScreen").activeSelf; k++) Player.Wait(0.1f);
+				for (int k = 0; k < 100 && !Player.Find("WeatherScreen").activeSelf; k++) Player.Wait(0.1f);
 				Player.Wait(0.5f);
 				int now = Game.Int("ActualClimate");
 				Assert.NotEqual((start + 1) / 2, (now + 1) / 2);
