@@ -77,6 +77,7 @@ public class TaskTests
 			using (var game = new Game())
 			{
 				EncryptedPlayerPrefs.SetInt("Level", 1);
+				EncryptedPlayerPrefs.SetInt("ActualTask", 11);
 				EncryptedPlayerPrefs.SetInt("Steps", 50);
 				Player.Wait(6);
 				int task = Game.Int("ActualTask");
