@@ -49,7 +49,8 @@ namespace UnityEngine
 
 		// for the scene: a clip named `state` of `length` seconds, started by Play(state) or when the parameter `start`
 		// is set: a trigger or bool name ("Boing": set / set true) or an integer ("miniGame=3"), with further conditions on
-		// the other parameters after '&' ("Win&miniGame=1")
+		// the other parameters after '&' ("Win&miniGame=1"); a clip with no start is the default state, played whenever the
+		// Animator is enabled
 		public void AddClip(string state, float length, string start, params AnimationEvent[] events)
 		{
 			clips.Add(new Clip { state = state, length = length, start = start, events = events });
@@ -99,6 +100,12 @@ namespace UnityEngine
 		{
 			layers[layer] = new Layer { state = state, clip = clip, normalizedTime = normalizedTime, time = clip == null ? 0 : normalizedTime * clip.length };
 			if (clip != null) foreach (var e in clip.events) if (e.time == 0 && normalizedTime == 0) Send(e);
+		}
+
+		void OnEnable()
+		{
+			Clip clip = clips.FirstOrDefault(c => c.start == null);
+			if (clip != null) Enter(0, clip.state, clip, 0);
 		}
 
 		// back to the start: no parameters, no state

@@ -26,11 +26,13 @@ public class CatchTests
 	static MiniGame1 MiniGame { get { return Player.Find("BGMainMenu/Cats").GetComponent<MiniGame1>(); } }
 	static bool Shown(string target) { return Player.Find(target).activeInHierarchy; }
 
-	// taps to reel in; while the fish jumps, swipes the way the arrow points (or not at all) until the game ends
-	static void Play(bool answer, string wrong = null)
+	// taps to reel in; while the fish jumps (or a legend's buoy shows the arrow), swipes the way the arrow points (or not
+	// at all) until the game ends
+	static System.Text.StringBuilder dbg = new System.Text.StringBuilder();
+	static void Play(bool answer, string wrong = null, float start = 3.5f, float pause = 1.5f)
 	{
 		Player.Tap("CatsButton1");
-		Player.Wait(3.5f);
+		Player.Wait(start);
 		for (int i = 0; i < 600 && MiniGame.enabled && !Shown("CaptureBanner") && Shown("MiniGameInterface/PauseButton"); i++)
 		{
 			if (MiniGame.swipe && Player.Find("ArrowRig").GetComponent<Animator>().GetBool("Enter"))
@@ -38,10 +40,12 @@ public class CatchTests
 				float z = Player.Find("Arrow").transform.localEulerAngles.z;
 				string way = z == 180 ? "left" : z == 90 ? "up" : z == 270 ? "down" : "right";
 				if (answer) Player.Swipe(wrong ?? way);
-				Player.Wait(1.5f);
+				Player.Wait(pause);
 			}
 			else Player.Tap(0, 3);
+			dbg.AppendLine(i + " t=" + Time.time + " x=" + MiniGame.fish.localPosition.x + " sw=" + MiniGame.swipe + " buoy=" + MiniGame.buoy.activeSelf + " ts=" + Time.timeScale + " life=" + Game.Int("Slot1LineLife1"));
 		}
+		System.IO.File.WriteAllText("/tmp/dbg.txt", dbg.ToString());
 		Player.Wait(6);
 	}
 
@@ -172,6 +176,47 @@ public class CatchTests
 			Assert.Equal(1, Game.Int("Later"));
 			Assert.Equal(0, Game.Int("ShareApp"));
 			Assert.False(Shown("RateBanner"));
+		}
+	}
+
+	// a legend (after the 150 fish) is pulled in, the buoy's arrow makes the cat jump and the arrows in the air are swiped
+	[Fact]
+	public void ALegendWonIsSharedAndOpensTheShareBanner()
+	{
+		using (var game = Ready(150, 2))
+		{
+			Play(true, null, 6, 0.3f);
+			System.IO.File.WriteAllText("/tmp/legdbg.txt", game.Out() + Player.Show() + " life=" + Game.Int("Slot1LineLife1") + " en=" + MiniGame.enabled + " x=" + MiniGame.fish.localPosition.x);
+			var banner = Player.Show("CaptureBanner");
+			Assert.Contains("Name: \"Kraken\"", banner);
+			Assert.Contains("Legend0", banner);
+			Assert.Equal('2', EncryptedPlayerPrefs.GetString("FishNumbers")[150]);
+			Assert.Equal(150, Game.Int("NewFish"));
+			Assert.Equal(3, Game.Int("Slot1LineLife1"));
+			Assert.True(Player.Find("CatSlot1/Cat1/Body").transform.GetChild(9).GetChild(6).gameObject.activeSelf);
+			game.Out();
+			Player.Tap("ShareButton");
+			Assert.Contains("share: ", game.Out());
+			Player.Tap("OkSellButton");
+			Player.Wait(3);
+			Assert.Contains("ShareBanner: animator Grow", Player.Show("ShareScreen"));
+			Assert.True(Shown("MainMenu"));
+			Assert.DoesNotContain("Exception", game.Out());
+		}
+	}
+
+	[Fact]
+	public void MissingTheBuoysArrowCrashesTheCatAndTheLastHeartEndsTheLegend()
+	{
+		using (var game = Ready(150, 1, ("Slot1LineLife1", 1)))
+		{
+			Play(false, null, 6, 0.3f);
+			Assert.Equal(0, Game.Int("Slot1LineLife1"));
+			Assert.Equal(0, Game.Int("SlotSelectedLine1"));
+			Assert.False(EncryptedPlayerPrefs.HasKey("PossibleCaptureFish1"));
+			Assert.Equal('0', EncryptedPlayerPrefs.GetString("FishNumbers")[150]);
+			Assert.True(Shown("MainMenu"));
+			Assert.DoesNotContain("Exception", game.Out());
 		}
 	}
 }

@@ -56,6 +56,10 @@ public partial class Scene
 		var tap = Off(Obj("TapTutorial", catchUi, Anim, Text));
 		var buoy = Off(Obj("Buoy", cats, Anim, SR));
 		buoy.AddComponent<BuoyMiniGame>().minigame1 = mg;
+		// a legend's buoy: the arrow up shows at 0.5 s and goes at 1.5 s, when the cat jumps (it was swiped) or crashes
+		buoy.GetComponent<Animator>().AddClip("Buoy", 2f, null, Event(0.5f, "CatArrow"), Event(1.5f, "DissapearArrow"),
+			Event(1.5f, "JumpAnimation"), Event(1.5f, "CatCrash"), Event(1.5f, "CatJump"), Event(2f, "BuoyEnd"));
+		arrowRig.GetComponent<Animator>().AddClip("ArrowStayOut", 0.25f, "Correct");
 
 		mg.pauseButton = pause.gameObject;
 		mg.heartsMiniGame = hearts;
@@ -85,7 +89,7 @@ public partial class Scene
 		ok.fadeRate = fadeBlack;
 		ok.plusStore = storeButton.transform.GetChild(2).GetComponent<SpriteRenderer>();
 		ok.storeCount = storeButton.GetComponent<Animator>();
-		ok.shareBanner = ShareBanner();
+		ok.shareBanner = yes.shareBanner = ShareBanner();
 		Scenery(ok, yes);
 
 		for (int s = 0; s < 3; s++)
@@ -110,6 +114,10 @@ public partial class Scene
 			cat.AddClip("LegendWin", 1.5f, "Win&miniGame=3", Event(0.5f, "FadeToBlack"));
 			cat.AddClip("DraggedFail", 1.5f, "Lose", Event(0.3f, "ReelBreak"));
 			cat.AddClip("BigCatchPull", 1f, "miniGame=3");
+			// the cat's jump off a legend's buoy, the swipes in the air, and its landing
+			var puppet = catPuppets[s].GetComponent<Animator>();
+			puppet.AddClip("Jump", 2f, "Jump", Event(2f, "JumpEnded"));
+			puppet.AddClip("Boing", 0.25f, "Boing");
 		}
 		Garbage();
 	}

@@ -335,7 +335,7 @@ public class TreasureGameLogic : MonoBehaviour {
             transform.GetChild(6).gameObject.SetActive(false);
         }
         else {
-            transform.GetChild(5).gameObject.SetActive(true);
+            transform.GetChild(0).gameObject.SetActive(true);
             transform.GetChild(5).gameObject.SetActive(true);
             transform.GetChild(6).gameObject.SetActive(true);
             reduce = maxLineLife - EncryptedPlayerPrefs.GetInt("Slot" + catSlot + "LineLife" + EncryptedPlayerPrefs.GetInt("SlotSelectedLine" + catSlot));
