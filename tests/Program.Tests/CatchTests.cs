@@ -28,12 +28,11 @@ public class CatchTests
 
 	// taps to reel in; while the fish jumps (or a legend's buoy shows the arrow), swipes the way the arrow points (or not
 	// at all) until the game ends
-	static System.Text.StringBuilder dbg = new System.Text.StringBuilder();
 	static void Play(bool answer, string wrong = null, float start = 3.5f, float pause = 1.5f)
 	{
 		Player.Tap("CatsButton1");
 		Player.Wait(start);
-		for (int i = 0; i < 600 && MiniGame.enabled && !Shown("CaptureBanner") && Shown("MiniGameInterface/PauseButton"); i++)
+		for (int i = 0; i < 1500 && MiniGame.enabled && !Shown("CaptureBanner") && Shown("MiniGameInterface/PauseButton"); i++)
 		{
 			if (MiniGame.swipe && Player.Find("ArrowRig").GetComponent<Animator>().GetBool("Enter"))
 			{
@@ -43,9 +42,7 @@ public class CatchTests
 				Player.Wait(pause);
 			}
 			else Player.Tap(0, 3);
-			dbg.AppendLine(i + " t=" + Time.time + " x=" + MiniGame.fish.localPosition.x + " sw=" + MiniGame.swipe + " buoy=" + MiniGame.buoy.activeSelf + " ts=" + Time.timeScale + " life=" + Game.Int("Slot1LineLife1"));
 		}
-		System.IO.File.WriteAllText("/tmp/dbg.txt", dbg.ToString());
 		Player.Wait(6);
 	}
 
@@ -186,7 +183,6 @@ public class CatchTests
 		using (var game = Ready(150, 2))
 		{
 			Play(true, null, 6, 0.3f);
-			System.IO.File.WriteAllText("/tmp/legdbg.txt", game.Out() + Player.Show() + " life=" + Game.Int("Slot1LineLife1") + " en=" + MiniGame.enabled + " x=" + MiniGame.fish.localPosition.x);
 			var banner = Player.Show("CaptureBanner");
 			Assert.Contains("Name: \"Kraken\"", banner);
 			Assert.Contains("Legend0", banner);

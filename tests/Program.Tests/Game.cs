@@ -14,7 +14,7 @@ public class Game : IDisposable
 	readonly StringWriter output = new StringWriter();
 	readonly TextWriter console = Console.Out;
 
-	// a fresh save starts past the tutorial (Tutorial = 9) unless tutorial is -1
+	// a fresh save starts past the tutorial (Tutorial = 9, Level 1) unless tutorial is -1
 	public Game(string dir = null, int tutorial = 9, string platform = "Android")
 	{
 		bool fresh = dir == null;
@@ -28,7 +28,12 @@ public class Game : IDisposable
 		var flags = BindingFlags.NonPublic | BindingFlags.Static;
 		typeof(EncryptedPlayerPrefs).GetField("OnValueChanged", flags).SetValue(null, null);
 		typeof(VoxelBusters.NativePlugins.CloudServices).GetField("KeyValueStoreDidInitialiseEvent", flags).SetValue(null, null);
-		if (fresh && tutorial >= 0) EncryptedPlayerPrefs.SetInt("Tutorial", tutorial);
+		if (fresh && tutorial >= 0)
+		{
+			// a save past the tutorial has had its first start: level 1 is seeded with it
+			EncryptedPlayerPrefs.SetInt("Tutorial", tutorial);
+			EncryptedPlayerPrefs.SetInt("Level", 1);
+		}
 		Player.Register(0, Scene.Build);
 		Player.LoadScene(0);
 	}
