@@ -57,6 +57,9 @@ public class StoreButton : MonoBehaviour
 		}
 		GetComponent<BoxCollider2D>().enabled = false;
 		plusSprite.enabled = false;
+		// THE VIP LINE, AS THE POWER-UPS BANNER WRITES IT
+		storeBanner.transform.GetChild(11).GetChild(0).GetComponent<EasyFontTextMesh>().Text = EncryptedPlayerPrefs.GetInt("VIPMember") >= 2000 ? LocalizationText.GetText("VIPMember")
+			: LocalizationText.GetText("BecomeVIP1-1") + (2000 - EncryptedPlayerPrefs.GetInt("VIPMember")) + LocalizationText.GetText("BecomeVIP1-2");
 
 		storeBanner.transform.parent.gameObject.SetActive(true);
 		fadeStore.SetBool("Fade",true);

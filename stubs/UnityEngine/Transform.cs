@@ -143,6 +143,21 @@ namespace UnityEngine
 			return e;
 		}
 
+		// what a screen shows of the placement: a turn other than none, a size other than 1
+		internal override string ShowText()
+		{
+			Vector3 e = localEulerAngles;
+			string turn = e == Vector3.zero ? null : "rotation " + Short(e, 0), size = scale == Vector3.one ? null : "scale " + Short(scale, scale.z);
+			return turn == null ? size : size == null ? turn : turn + ", " + size;
+		}
+
+		// one number where x and y are `same`, else all three
+		static string Short(Vector3 v, float same)
+		{
+			string N(float f) { return Math.Round(f, 2).ToString(System.Globalization.CultureInfo.InvariantCulture); }
+			return v.x == same && v.y == same ? N(v.z) : N(v.x) + " " + N(v.y) + " " + N(v.z);
+		}
+
 		static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 		static float Deg(double r) { return (float)(r * 180 / Math.PI); }
 		static float Angle(float a) { a %= 360; return a < 0 ? a + 360 : a; }

@@ -129,12 +129,36 @@ public class CatchTests
 			Player.Wait(0.5f);
 			Player.Tap("ReleaseButton");
 			Player.Wait(0.5f);
+			Player.Tap("NoQuit");
+			Player.Wait(0.5f);
+			Assert.Equal(1, Time.timeScale);
+			Assert.Contains("YesQuit: collider off\n  NoQuit: collider off\n", Player.Show("PauseOverlay"));
+			Assert.DoesNotContain("QuitText: \"Quit?\", animator", Player.Show("PauseOverlay"));
+			Player.Tap("PauseButton");
+			Player.Wait(0.5f);
+			Player.Tap("ReleaseButton");
+			Player.Wait(0.5f);
 			Player.Tap("YesQuit");
 			Player.Wait(3);
 			Assert.True(Shown("MainMenu"));
 			Assert.False(Shown("MiniGameInterface"));
 			Assert.False(EncryptedPlayerPrefs.HasKey("PossibleCaptureFish1"));
 			Assert.Equal(3, Game.Int("Slot1LineLife1"));
+			Assert.DoesNotContain("Exception", game.Out());
+		}
+	}
+
+	// a common fish not reeled in gets away: the cat loses and the lose splash plays
+	[Fact]
+	public void ACommonFishThatGetsAwayPlaysTheLoseSplash()
+	{
+		using (var game = Ready(5))
+		{
+			Player.Tap("CatsButton1");
+			Player.Wait(40);
+			Assert.Contains("MiniGame1.splashCat: animator Lose", Player.Show());
+			Assert.False(EncryptedPlayerPrefs.HasKey("PossibleCaptureFish1"));
+			Assert.Equal(0, Game.Int("TotalCapture"));
 			Assert.DoesNotContain("Exception", game.Out());
 		}
 	}
@@ -160,8 +184,10 @@ public class CatchTests
 	[Fact]
 	public void AfterEnoughCatchesTheRateBannerOpensTheStorePage()
 	{
-		using (var game = Ready(5, 1, ("ShareApp", 10)))
+		using (var game = IdleTests.Fishing(("ShareApp", 9)))
 		{
+			Assert.Equal(10, Game.Int("ShareApp"));
+			Player.Wait(11);
 			Play(true);
 			Player.Tap("OkSellButton");
 			Player.Wait(3);
@@ -172,6 +198,22 @@ public class CatchTests
 			Assert.Contains("open url", game.Out());
 			Assert.Equal(1, Game.Int("Later"));
 			Assert.Equal(0, Game.Int("ShareApp"));
+			Assert.False(Shown("RateBanner"));
+		}
+	}
+
+	// with five launches behind, the start opens the rate banner grown; Later closes it
+	[Fact]
+	public void TheRateBannerOfTheStartClosesWithLater()
+	{
+		using (var game = Ready(-1, 1, ("RodLaunches", 5)))
+		{
+			var banner = Player.Show("RateBanner");
+			Assert.Contains("Banner: animator Grow\n    Later: collider on\n    Share: collider on\n    Rate: collider on\n", banner);
+			Assert.Contains("Text: \"Do you like the game? Rate us!\"", banner);
+			Player.Tap("Later");
+			Player.Wait(1);
+			Assert.Equal(2, Game.Int("Later"));
 			Assert.False(Shown("RateBanner"));
 		}
 	}
@@ -197,6 +239,12 @@ public class CatchTests
 			Player.Wait(3);
 			Assert.Contains("ShareBanner: animator Grow", Player.Show("ShareScreen"));
 			Assert.True(Shown("MainMenu"));
+			Player.Tap("ShareScreen/ShareBanner/Share");
+			Player.Wait(1);
+			Assert.Contains("share: ", game.Out());
+			Assert.Equal(1, Game.Int("ShareLater"));
+			Assert.False(Shown("ShareScreen"));
+			Assert.True(Player.Find("MainMenu/StoreButton").GetComponent<BoxCollider2D>().enabled);
 			Assert.DoesNotContain("Exception", game.Out());
 		}
 	}

@@ -9,7 +9,7 @@ using Xunit;
 public class IdleTests
 {
 	// cat 1 equipped (rod, line, worm) with these values, Ready pressed
-	static Game Fishing(params (string key, int value)[] keys)
+	public static Game Fishing(params (string key, int value)[] keys)
 	{
 		var game = GearTests.Open(keys.Concat(new[] { ("SlotSelectedLine1", 1), ("Slot1LineLife1", 3), ("SelectedBait1", 0) }).ToArray());
 		Player.Tap("ReadyButton");
@@ -131,6 +131,7 @@ public class IdleTests
 			Assert.InRange(start - Seconds(Time()), 19, 21);
 			Player.Wait(2);
 			Assert.False(effect.effect);
+			Assert.False(Player.Find("MainMenu/Catnip").activeSelf);
 			start = Seconds(Time());
 			Player.Wait(10);
 			Assert.InRange(start - Seconds(Time()), 9, 11);

@@ -42,6 +42,7 @@ public class StoreTests
 			Player.Tap("MainMenu/StoreButton");
 			Player.Wait(0.5f);
 			Assert.False(On("MainMenu/Powerups"));
+			Assert.Contains("Text: \"Watch 2000 more to become VIP\"", Player.Show("StoreBanner/Vip"));
 			Exchange(2);
 			Assert.Equal((1500, 1), (Game.Int("coin_currency_ID"), Game.Int("jewel_currency_ID")));
 			Exchange(1);
@@ -196,6 +197,21 @@ public class StoreTests
 			Player.Wait(1);
 			Assert.False(Player.Find("PowerupsScreen").activeSelf);
 			Assert.True(On("MainMenu/StoreButton"));
+			Assert.DoesNotContain("Exception", game.Out());
+		}
+	}
+
+	// from the twentieth launch, every tenth offers one power-up not owned, with its picture and price
+	[Fact]
+	public void TheTwentiethLaunchOffersAPowerUp()
+	{
+		using (var game = IdleTests.Fishing(("RodLaunches", 20), ("PromoPowerups", 1)))
+		{
+			var offer = Player.Show("PowerUpBanner");
+			Assert.Matches("Image: sprite power-up [1-6]\n  Price: \"\\$", offer);
+			Player.Tap("CancelPowerUps");
+			Player.Wait(1);
+			Assert.False(Player.Find("PowerUpBanner").activeInHierarchy);
 			Assert.DoesNotContain("Exception", game.Out());
 		}
 	}

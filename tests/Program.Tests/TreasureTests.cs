@@ -26,7 +26,10 @@ public class TreasureTests
 		{
 			int coins = Game.Int("coin_currency_ID");
 			Play();
-			Assert.Contains("Title: \"Treasure!\"", Player.Show("CaptureBanner"));
+			var banner = Player.Show("CaptureBanner");
+			Assert.Contains("Title: \"Treasure!\"", banner);
+			Assert.Matches("Treasures\n    Treasure8: scale 2 2 1, sprite \\w", banner);
+			Assert.Contains("OkSellButton: collider on\n    Text: \"Sell\"", banner);
 			Assert.Equal('1', EncryptedPlayerPrefs.GetString("Treasures")[2]);
 			Assert.Equal(1, Game.Int("NewTreasure"));
 			Assert.Equal(3, Game.Int("MagnetTutorial"));

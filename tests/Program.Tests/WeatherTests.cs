@@ -115,9 +115,12 @@ public class WeatherTests
 				Assert.Equal(n, Game.Int("ClickedRedEnvelope"));
 				Assert.True(Player.Find("EventScreen").activeSelf);
 				Player.Tap("CancelEventBanner");
-				Player.Wait(1);
+				Player.Wait(6);
+				Assert.False(Player.Find("MainMenu/RedEnvelope").activeSelf);
 				var next = DateTime.Parse(EncryptedPlayerPrefs.GetString("RedEnvelope"));
 				Assert.InRange(next - DateTime.Now, waits[n - 1] - TimeSpan.FromMinutes(1), waits[n - 1]);
+				// that time has passed: it is back
+				Player.Find("MainMenu/RedEnvelope").SetActive(true);
 			}
 			Assert.DoesNotContain("Exception", game.Out());
 		}

@@ -27,11 +27,12 @@ public partial class Scene
 		captureBanner = Off(Obj("CaptureBanner", catchUi, Anim, SR));
 		var ok = Button<OkSellButton>("OkSellButton", captureBanner, Box, SR);
 		ok.GetComponent<BoxCollider2D>().enabled = false;
-		Label("Text", ok.gameObject, "");
+		Label("Text", ok.gameObject, LocalizationText.GetText("Sell"));
 		Label("Title", captureBanner, "");
 		Obj("Frame", captureBanner, SR);
+		// the treasure game shows its treasure on the last child after hiding 1..7
 		var treasures = Obj("Treasures", captureBanner);
-		for (int i = 0; i < 8; i++) Off(Obj("Treasure" + i, treasures, SR));
+		for (int i = 0; i < 9; i++) Off(Obj("Treasure" + i, treasures, SR));
 		Label("Name", captureBanner, "");
 		var image = Obj("FishImage", captureBanner);
 		var fishBanner = Obj("Fish", image);
@@ -154,6 +155,9 @@ public partial class Scene
 			r.fadePause = fade;
 			r.pauseText = pauseText;
 		}
+		// no quit puts the quit question away as resume puts away the pause
+		no.releaseButton = yes.gameObject;
+		no.pauseText = quitText;
 		release.resumeButton = resume.gameObject;
 		release.noQuitButton = no.gameObject;
 		release.yesQuitButton = yes.gameObject;
@@ -190,19 +194,24 @@ public partial class Scene
 		ok.miniGameMountains = yes.miniGameMountains = bg[14];
 	}
 
-	// the share banner after a legend: 0 the banner and its text, 1 the fade
+	// the share banner after a legend: 0 the banner (its text, then Share and Later), 1 the fade
 	static GameObject ShareBanner()
 	{
 		var screen = Off(Obj("ShareScreen", null));
-		Label("Text", Obj("ShareBanner", screen, Anim, SR), "");
+		var banner = Obj("ShareBanner", screen, Anim, SR);
+		Localized(Obj("Text", banner, Text), "ShareLegend");
+		Button<ShareButton>("Share", banner, Box, Anim, SR).gameObject.AddComponent<ShareLaterButton>().shareLater = 1;
+		Button<ShareLaterButton>("Later", banner, Box, SR).shareLater = 2;
 		Obj("Fade", screen, Anim, SR);
 		return screen;
 	}
 
-	// the rate banner (MainMenu child 20): 0 later, 1 share, 2 rate (RateButtons), 3..7 the stars, 8 the text
+	// the rate banner (MainMenu child 20), grown when switched on: 0 later, 1 share, 2 rate (RateButtons), 3..7 the
+	// stars, 8 the text
 	static GameObject RateBanner(GameObject screen)
 	{
 		var banner = Obj("Banner", screen, Anim);
+		banner.GetComponent<Animator>().SetBool("Grow", true);
 		string[] names = { "Later", "Share", "Rate" };
 		for (int i = 0; i < 3; i++)
 		{
@@ -211,10 +220,9 @@ public partial class Scene
 			b.mainMenu = mainMenu;
 			b.fadeRate = fadeBlack;
 			b.plusStore = storeButton.transform.GetChild(2).GetComponent<SpriteRenderer>();
-			b.GetComponent<BoxCollider2D>().enabled = false;
 		}
-		for (int i = 0; i < 5; i++) Obj("Star" + i, banner, Anim, SR);
-		Label("Text", banner, "");
+		foreach (var star in Kids<SpriteRenderer>(banner, "Star", 5, Anim, SR)) star.sprite = new Sprite { name = "star" };
+		Localized(Obj("Text", banner, Text), "RateUs");
 		return banner;
 	}
 

@@ -102,6 +102,9 @@ public partial class Scene
 		Obj("Leaf", nip.gameObject, SR);
 		Obj("Shine", nip.gameObject, SR);
 		Obj("Particles", nip.gameObject, PS);
+		// a tap bursts the pickup's particles; it is gone when they have died out
+		red.GetComponent<Animator>().AddClip("Touch", 0.5f, "Touch", Event(0.25f, "EmitParticles"), Event(0.5f, "Finish"));
+		nip.GetComponent<Animator>().AddClip("Touch", 0.5f, "Touch", Event(0.1f, "LeaveCatnip"), Event(0.25f, "EmitParticles"), Event(0.5f, "Finish"));
 
 		var climate = Obj("ClimateLogic", mainMenu);
 		Sfx(climate);

@@ -34,5 +34,6 @@ public partial class Scene
 		Label("Description", offer, "");
 		var gear = Any<CancelGear>();
 		if (gear != null && gear.powerUpBanner == null) gear.powerUpBanner = offer;
+		if (gear != null) gear.powerUpImages = Sprites("power-up ", new[] { "1", "2", "3", "4", "5", "6" });
 	}
 }

@@ -56,6 +56,7 @@ public class ReadyButton : MonoBehaviour {
 		cat.ActivateIdle();
 		//los lanzamientos se cuentan despues: el primero dura 7 segundos (RodLaunches 0)
 		EncryptedPlayerPrefs.SetInt("RodLaunches", EncryptedPlayerPrefs.GetInt("RodLaunches") + 1);
+		EncryptedPlayerPrefs.SetInt("ShareApp", EncryptedPlayerPrefs.GetInt("ShareApp") + 1); //la invitacion a calificar llega a los 10
 		EncryptedPlayerPrefs.SetInt("RodLaunchCat" + slot, EncryptedPlayerPrefs.GetInt("RodLaunchCat" + slot) + 1);
 	}
 }

@@ -143,6 +143,8 @@ public class MiniGame1 : MonoBehaviour {
 
         //If is a new fish its speed depends on its level
         randomJumps = 0;
+        tears = cat.transform.GetChild(5).GetChild(4).GetComponent<ParticleSystem>();
+        tearsEmission = tears.emission;
         if(GameLogic.Instance.fishes.Count > fishId) {
             tapValue = new Vector3(1.306f / (9 * difficulty), 0, 0);
             fishSpeed = 1.311f / (9 * difficulty) * (0.8f * difficulty);
@@ -154,8 +156,6 @@ public class MiniGame1 : MonoBehaviour {
             tapValue = new Vector3(6.904f / randomJumps / (12 * difficulty), 0, 0);
             fishSpeed = 6.904f / randomJumps / (12 * difficulty);
 
-            tears = cat.transform.GetChild(5).GetChild(4).GetComponent<ParticleSystem>();
-            tearsEmission = tears.emission;
             if(EncryptedPlayerPrefs.GetInt("CatSelected" + catSlot) != 7) {
                 tearsEmission.rateOverTime = 4;
             }
