@@ -14,7 +14,7 @@ public class CloudTests
 	}
 
 	// nothing reaches the cloud during the tutorial; after it every change does (treasures too); a fresh install is
-	// offered the cloud save at start and Yes brings it back
+	// offered the cloud save at start and Yes, before the splash ends, brings it back with its daily rewards
 	[Fact]
 	public void ChangesAfterTheTutorialAreSavedAndAFreshInstallRestoresThem()
 	{
@@ -29,12 +29,13 @@ public class CloudTests
 			EncryptedPlayerPrefs.SetInt("coin_currency_ID", 1234);
 			EncryptedPlayerPrefs.SetString("FishNumbers", "0010" + new string('0', 154));
 			EncryptedPlayerPrefs.SetString("Treasures", "010000000000");
+			EncryptedPlayerPrefs.SetInt("DailyRewards", 1);
 			Assert.Equal(1234, NPBinding.CloudServices.GetLong("coin_currency_ID"));
 			Assert.Equal("010000000000", NPBinding.CloudServices.GetString("Treasures"));
 		}
 		using (var game = new Game(FreshInstall(dir)))
 		{
-			Player.Wait(6);
+			Player.Wait(1);
 			Assert.Contains("dialog \"Restore\": A saved game was found: 1 fish, 1,234 coins, 0 gems. Restore it? [No] [Yes]", game.Out());
 			Player.Press("Yes");
 			Player.Wait(7);
@@ -44,6 +45,9 @@ public class CloudTests
 			Assert.Equal(9, Game.Int("Tutorial"));
 			Assert.Equal(1, Game.Int("RestoreSuccess"));
 			Assert.Contains("Coins: \"1,234\"", Player.Show("MainMenu/StoreButton"));
+			Player.Tap("MainMenu/DailyRewardsButton");
+			Player.Wait(1);
+			Assert.Contains("Tick: sprite tick", Player.Show("DailyRewardsBanner/Days/Day1"));
 			Assert.DoesNotContain("Exception", game.Out());
 		}
 	}

@@ -706,6 +706,7 @@ public class ModifyPlayerPrefs : MonoBehaviour
         if (NPBinding.CloudServices.HasKey("DailyRewards"))
         {
             EncryptedPlayerPrefs.SetInt("DailyRewards", (int)NPBinding.CloudServices.GetLong("DailyRewards"));
+            EncryptedPlayerPrefs.SetString("FirstDayCicle", DateTime.Now.Date.ToString());
         }
         if (NPBinding.CloudServices.HasKey("VIPMember"))
         {
