@@ -115,6 +115,7 @@ public class TutorialButton : MonoBehaviour {
 		deactivateObjects [1].transform.GetChild(1).GetChild(0).GetComponent<Animator>().SetBool("Fade", true);//aquarium
 		deactivateObjects [1].transform.GetChild(0).GetComponent<BoxCollider2D>().enabled = true;
 		catButton.GetComponent<BoxCollider2D> ().enabled = true;
+		foreach (Collider2D c in catButton.transform.parent.parent.GetComponentsInChildren<Collider2D> ()) c.enabled = true; //the rest of the menu, off since the catch
 		catButton.transform.parent.GetChild(2).gameObject.SetActive(true);//minigameButton
 		catButton.transform.parent.GetChild(1).GetChild(0).GetChild(1).gameObject.SetActive(true);
 		fadeBlack.SetBool ("Fade", false);

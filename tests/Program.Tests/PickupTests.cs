@@ -71,4 +71,18 @@ public class PickupTests
 			Assert.True(Player.Ended);
 		}
 	}
+
+	// during the tutorial the settings button is hidden: back opens nothing, the cat stays locked
+	[Fact]
+	public void BackDuringTheTutorialOpensNothing()
+	{
+		using (var game = new Game(tutorial: -1))
+		{
+			Player.Wait(6);
+			Player.Back();
+			Player.Wait(0.5f);
+			Assert.False(Player.Find("ExitDialog").activeSelf);
+			Assert.Contains("CatsButton1: collider off", Player.Show("MainMenu/Spot1"));
+		}
+	}
 }

@@ -39,6 +39,55 @@ public class TutorialTests
 		Assert.Equal(1000, Game.Int("coin_currency_ID"));
 	}
 
+	// from the line bought to the first catch won (Tutorial 7): the line, the bait, Ready, the bite, the catch
+	static void ToTheCatch()
+	{
+		Tap("LineList/Line1");
+		Tap("DescriptionBanner/ConfirmButton");
+		Assert.Equal(3, Game.Int("Tutorial"));
+		Tap("LineList/Line1");
+		Assert.Equal(4, Game.Int("Tutorial"));
+		Tap("BaitsTab");
+		Taps(3);
+		Tap("BaitList/Bait0");
+		Assert.Equal(5, Game.Int("Tutorial"));
+		Tap("ReadyButton", 11);
+		Assert.Equal(6, Game.Int("Tutorial"));
+		Assert.Contains("Text: \"Something is biting!\"", Balloon(0));
+		Taps(2);
+		// the first catch: tap to reel in, swipe the way the arrow points while the fish jumps
+		Player.Tap("CatsButton1");
+		Player.Wait(3.5f);
+		var mg = Player.Find("BGMainMenu/Cats").GetComponent<MiniGame1>();
+		string hints = "";
+		for (int i = 0; i < 600 && mg.enabled && !Player.Find("CaptureBanner").activeInHierarchy; i++)
+		{
+			if (mg.swipe && Player.Find("ArrowRig").GetComponent<Animator>().GetBool("Enter"))
+			{
+				float z = Player.Find("Arrow").transform.localEulerAngles.z;
+				hints += Player.Show("TapTutorial");
+				Player.Swipe(z == 180 ? "left" : z == 90 ? "up" : z == 270 ? "down" : "right");
+				Player.Wait(1.5f);
+			}
+			else Player.Tap(0, 3);
+		}
+		Player.Wait(6);
+		Assert.Contains("\"Swipe!\"", hints);
+		Assert.Equal(7, Game.Int("Tutorial"));
+	}
+
+	// back on the dock after the catch: the level button has levelled up (Tutorial 8), the cat talks on to Tutorial = 9
+	static void ToTheEnd()
+	{
+		Assert.Equal(8, Game.Int("Tutorial"));
+		Assert.Equal(2, Game.Int("Level"));
+		Assert.Contains("Text: \"Great catch! Tap to level up!\"", Balloon(1));
+		Taps(6);
+		Assert.Contains("Text: \"Have fun fishing! Tap to start.\"", Balloon(1));
+		Tap(null, 2);
+		Assert.Equal(9, Game.Int("Tutorial"));
+	}
+
 	[Fact]
 	public void TapsThroughEveryStepToTheEnd()
 	{
@@ -46,49 +95,14 @@ public class TutorialTests
 		{
 			ToTheRod();
 			ToTheCoins();
-			Tap("LineList/Line1");
-			Tap("DescriptionBanner/ConfirmButton");
-			Assert.Equal(3, Game.Int("Tutorial"));
-			Tap("LineList/Line1");
-			Assert.Equal(4, Game.Int("Tutorial"));
-			Tap("BaitsTab");
-			Taps(3);
-			Tap("BaitList/Bait0");
-			Assert.Equal(5, Game.Int("Tutorial"));
-			Tap("ReadyButton", 11);
-			Assert.Equal(6, Game.Int("Tutorial"));
-			Assert.Contains("Text: \"Something is biting!\"", Balloon(0));
-			Taps(2);
-			// the first catch: tap to reel in, swipe the way the arrow points while the fish jumps
-			Player.Tap("CatsButton1");
-			Player.Wait(3.5f);
-			var mg = Player.Find("BGMainMenu/Cats").GetComponent<MiniGame1>();
-			string hints = "";
-			for (int i = 0; i < 600 && mg.enabled && !Player.Find("CaptureBanner").activeInHierarchy; i++)
-			{
-				if (mg.swipe && Player.Find("ArrowRig").GetComponent<Animator>().GetBool("Enter"))
-				{
-					float z = Player.Find("Arrow").transform.localEulerAngles.z;
-					hints += Player.Show("TapTutorial");
-					Player.Swipe(z == 180 ? "left" : z == 90 ? "up" : z == 270 ? "down" : "right");
-					Player.Wait(1.5f);
-				}
-				else Player.Tap(0, 3);
-			}
-			Player.Wait(6);
-			Assert.Contains("\"Swipe!\"", hints);
-			Assert.Equal(7, Game.Int("Tutorial"));
-			// OK: back on the dock the level button levels up (Tutorial 8) and the cat says so
+			ToTheCatch();
 			Tap("CaptureBanner/OkSellButton", 3);
-			Assert.Equal(8, Game.Int("Tutorial"));
-			Assert.Equal(2, Game.Int("Level"));
-			Assert.Contains("Text: \"Great catch! Tap to level up!\"", Balloon(1));
-			Taps(6);
-			Assert.Contains("Text: \"Have fun fishing! Tap to start.\"", Balloon(1));
-			Tap(null, 2);
-			Assert.Equal(9, Game.Int("Tutorial"));
+			ToTheEnd();
 			Assert.False(Player.Find("TutorialButton").activeSelf);
 			Assert.Contains("LevelButton: animator Boing LVLUP, collider on", Player.Show("LevelButton"));
+			// the whole menu takes touches again in the same run (the catch had switched it off)
+			Tap("MainMenu/StoreButton");
+			Assert.True(Player.Find("StoreScreen").activeSelf);
 			var output = game.Out();
 			Assert.Contains("achievement \"Tutorial done! now it’s my turn!\": 100%", output);
 			Assert.DoesNotContain("Exception", output);
@@ -106,6 +120,21 @@ public class TutorialTests
 			Player.Wait(6);
 			Assert.True(Player.Find("GearBanner").activeInHierarchy);
 			ToTheCoins();
+		}
+	}
+
+	// quitting after the catch is won, before its OK (Tutorial 7): the next start levels up and ends the tutorial
+	[Fact]
+	public void ARestartBeforeTheCatchsOkLevelsUpAndEnds()
+	{
+		using (var game = new Game(tutorial: -1))
+		{
+			ToTheRod();
+			ToTheCoins();
+			ToTheCatch();
+			Player.LoadScene(0);
+			Player.Wait(6);
+			ToTheEnd();
 		}
 	}
 }

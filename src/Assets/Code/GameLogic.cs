@@ -329,7 +329,8 @@ public class GameLogic : MonoBehaviour {
 				balloons [i].gameObject.SetActive (true);
 			}
 			catButton1.enabled = false; //se desactiva el boton del gato
-			Instance.tutorialTexts.SetNextNode(25); //se setea el proximo nodo del json
+			Instance.tutorialTexts.SetNextNode(27); //se setea el proximo nodo del json
+			tutorialButton.GetComponent<TutorialButton> ().deactivateObjects [2].GetComponent<LevelButton> ().winMiniGame = true; //the catch's level-up, as after OK
 			GetComponent<AudioFromAnim> ().PlayAudioSFX3 (0, 0.5f, 1.3f);
 			tutorialButton.GetComponent<TutorialButton> ().deactivateObjects [2].gameObject.SetActive (true); //y se activa el "score" del tutorial
 			tutorialButton.GetComponent<TutorialButton> ().deactivateObjects [2].GetComponent<CircleCollider2D> ().enabled = false; //se desactiva el collider de dicho score

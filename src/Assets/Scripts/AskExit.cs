@@ -1,8 +1,8 @@
 using System.Collections;
 using UnityEngine;
 
-// The back key on the main menu, with nothing open (its buttons take touches), opens the quit dialog: the reverse of
-// NoExit.DeactivateExit.
+// The back key on the main menu, with nothing open (its buttons shown and taking touches; the tutorial hides the settings
+// button), opens the quit dialog: the reverse of NoExit.DeactivateExit.
 public class AskExit : MonoBehaviour
 {
 	public NoExit noExit;
@@ -10,7 +10,7 @@ public class AskExit : MonoBehaviour
 
 	void Update()
 	{
-		if (settingsButton.enabled && Input.GetKeyUp(KeyCode.Escape))
+		if (settingsButton.enabled && settingsButton.gameObject.activeInHierarchy && Input.GetKeyUp(KeyCode.Escape))
 			StartCoroutine(ActivateExit());
 	}
 
