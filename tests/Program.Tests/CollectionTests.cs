@@ -79,10 +79,12 @@ public class CollectionTests
 		using (var game = new Game())
 		{
 			AquariumTests.Caught((0, '1'), (135, '1'), (149, '3'), (150, '1'), (157, '1'));
+			EncryptedPlayerPrefs.SetInt("NewFish", 149);
 			AquariumTests.OpenAquarium();
+			Assert.Contains("NewFish", Player.Show("TanksButton"));
 			Player.Tap("TanksButton");
 			Player.Wait(1);
-			Assert.Contains("Count: \"3/16\"", Player.Show("MoreTanksScreen"));
+			Assert.Contains("Count: \"3/16\"\n      New", Player.Show("MoreTanksScreen"));
 			Player.Tap("ButtonTanks");
 			Player.Wait(1);
 			Assert.False(Player.Find("BGAquarium").activeSelf);
@@ -96,8 +98,10 @@ public class CollectionTests
 			Player.Wait(1);
 			Assert.False(Player.Find("Tank0").activeSelf);
 			Assert.True(Player.Find("AquaFish0").activeInHierarchy);
+			Assert.DoesNotContain("NewFish", Player.Show("TanksButton"));
 			Player.Tap("TanksButton");
 			Player.Wait(1);
+			Assert.DoesNotContain("New", Player.Show("MoreTanksScreen"));
 			Player.Tap("CancelMoreTanks");
 			Player.Wait(1);
 			Assert.False(Player.Find("MoreTanksScreen").activeSelf);

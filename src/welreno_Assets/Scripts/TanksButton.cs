@@ -74,7 +74,7 @@ public class TanksButton : MonoBehaviour
         GetComponent<AudioFromAnim>().PlayAudioSFX(0, 1);
         moreTanksBanner.GetComponent<Animator>().SetBool("Grow", true);
 
-        if (transform.GetChild(0).gameObject.activeSelf)
+        if (transform.GetChild(0).GetChild(0).gameObject.activeSelf)
         {
             moreTanksBanner.transform.GetChild(7).GetChild(2).gameObject.SetActive(true);
         }
