@@ -50,11 +50,42 @@ public class WeatherTests
 				Assert.Contains("sprite astro " + Names[now - 1], Player.Show("BGMainMenu/SunRig"));
 				Assert.Contains("sprite weather " + Names[now - 1], Player.Show("MainMenu/WeatherButton"));
 				AssertDailyFish();
-				// the banner opens again with the new fish (from stars or rain it waits for them to die out, and
-				// climates 1 and 2 never stop them)
+				// the banner opens again with the new fish (to 1 or 2 it first waits for every star and raindrop to
+				// die out, longer than here: see the night below)
 				if (Game.Int("ActualClimate") > 2) Assert.True(Player.Find("WeatherScreen").activeSelf);
 				Assert.DoesNotContain("Exception", game.Out());
 			}
+		}
+		// at night (the clock's zone set to 22:00) a second ad in the same game: from the stars that the first one
+		// brought back to night, the stars stop and the banner opens again
+		int offset = (46 - DateTime.UtcNow.Hour) % 24;
+		Environment.SetEnvironmentVariable("TZ", offset > 14 ? "Etc/GMT+" + (24 - offset) : "Etc/GMT-" + offset);
+		TimeZoneInfo.ClearCachedData();
+		try
+		{
+			using (var game = new Game())
+			{
+				Player.Wait(6);
+				Player.Tap("MainMenu/WeatherButton");
+				Player.Wait(1);
+				EncryptedPlayerPrefs.SetInt("ActualClimate", 6);
+				Player.Tap("ChangeClimate");
+				Player.Wait(8);
+				Assert.Equal(4, Game.Int("ActualClimate"));
+				Player.Tap("CancelWeather");
+				Player.Wait(1);
+				Player.Tap("MainMenu/WeatherButton");
+				Player.Wait(1);
+				Player.Tap("ChangeClimate");
+				Player.Wait(8);
+				Assert.Equal(2, Game.Int("ActualClimate"));
+				Assert.True(Player.Find("WeatherScreen").activeSelf);
+			}
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("TZ", null);
+			TimeZoneInfo.ClearCachedData();
 		}
 		Environment.SetEnvironmentVariable("UNITY_NETWORK", "none");
 		try

@@ -909,6 +909,7 @@ public class ClimateLogic : MonoBehaviour
 				stars.transform.GetChild(i).GetComponent<Animator>().enabled = true;
 				stars.transform.GetChild(i).GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
 			}
+			starsParticle.rateOverTime = new ParticleSystem.MinMaxCurve(0f);
 			rainParticle.rateOverTime = new ParticleSystem.MinMaxCurve(0f);
 			droptopParticle.rateOverTime = new ParticleSystem.MinMaxCurve(0f);
 			dropmidParticle.rateOverTime = new ParticleSystem.MinMaxCurve(0f);
