@@ -17,15 +17,18 @@ namespace UnityEngine
 		public bool loop { get; set; }
 		public float time { get; set; }
 		public bool isPlaying { get; private set; }
+		AudioClip shot;
+		float shotLeft;
 
 		public void Play() { time = 0; isPlaying = clip != null; }
 		public void Stop() { time = 0; isPlaying = false; }
-		// a one-shot plays over the source's own clip and leaves no state
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
+		// a one-shot plays over the source's own clip for its length
+		public void PlayOneShot(AudioClip clip, float volumeScale) { shot = clip; shotLeft = clip == null ? 0 : clip.length; }
 
 		// sound goes on in real time, whatever the time scale
 		void Update()
 		{
+			shotLeft -= Time.unscaledDeltaTime * pitch;
 			if (!isPlaying || clip == null) return;
 			time += Time.unscaledDeltaTime * pitch;
 			if (time < clip.length) return;
@@ -33,7 +36,11 @@ namespace UnityEngine
 			else Stop();
 		}
 
-		internal override string ShowText() { return isPlaying && clip != null ? "plays " + clip.name : null; }
+		internal override string ShowText()
+		{
+			string s = isPlaying && clip != null ? "plays " + clip.name : null, one = shotLeft > 0 ? "plays " + shot.name : null;
+			return s == null ? one : one == null ? s : s + ", " + one;
+		}
 	}
 
 	public class AudioReverbFilter : Behaviour { }

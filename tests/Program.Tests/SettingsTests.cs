@@ -26,15 +26,21 @@ public class SettingsTests
 		{
 			dir = game.dir;
 			OpenSettings();
+			Assert.Contains("Main Camera: plays Waves", Player.Show("Main Camera"));
 			Assert.Contains("plays Music", Player.Show("Main Camera"));
 			Player.Tap("SettingsBanner/Music/Off");
 			Assert.Equal(0, PlayerPrefs.GetInt("music"));
 			Assert.DoesNotContain("plays Music", Player.Show("Main Camera"));
+			Assert.Contains("plays Off sound 0", Player.Show("Main Camera"));
 			Assert.Contains("On: \"On\" RGBA(0.500, 0.500, 0.500, 1.000), collider on", Player.Show("SettingsBanner/Music"));
 			Player.Tap("SettingsBanner/Twitter");
 			Assert.Contains("open url https://www.twitter.com/ExampleStudio", game.Out());
+			// sound off stops the climate's sounds and the taps'
+			Player.Tap("SettingsBanner/Sound/Off");
+			Player.Wait(1);
 			// back with about us open closes only about us, the next back the settings
 			Player.Tap("AboutUs");
+			Assert.DoesNotContain("plays", Player.Show("Main Camera"));
 			Player.Wait(0.5f);
 			Player.Back();
 			Player.Wait(0.5f);
@@ -88,6 +94,20 @@ public class SettingsTests
 			OpenSettings();
 			Assert.Contains("AboutUs: \"Sobre nosotros\"", Player.Show("SettingsBanner"));
 			Assert.Contains("Text: \"Encuentra 2 botellas\"", Player.Show("MainMenu/TaskButton"));
+			Player.Back();
+			Player.Wait(0.5f);
+			Player.Tap("MainMenu/StoreButton");
+			Player.Wait(0.5f);
+			Player.Tap("TransactionButton1");
+			Player.Wait(0.5f);
+			Assert.Contains("Text: \"Sí\"", Player.Show("YesTransaction"));
+			Player.Tap("NoTransaction");
+			Player.Wait(0.5f);
+			Player.Tap("CancelStore");
+			Player.Wait(0.5f);
+			Player.Tap("MainMenu/DailyRewardsButton");
+			Player.Wait(1);
+			Assert.Contains("Title: \"Premios diarios\"", Player.Show("DailyRewardsBanner"));
 			// a new player's tutorial talks in the chosen language too
 			EncryptedPlayerPrefs.DeleteKey("Tutorial");
 		}

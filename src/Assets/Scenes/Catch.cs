@@ -11,7 +11,7 @@ public partial class Scene
 	static void Catch()
 	{
 		var cats = bg[15];
-		Sfx(cats).sound = new AudioClip[10];
+		Sfx(cats);
 		var mg = cats.AddComponent<MiniGame1>();
 		mg.enabled = false;
 		catchUi = Off(Obj("MiniGameInterface", null));
@@ -233,7 +233,7 @@ public partial class Scene
 		var banner = Obj("GarbageBanner", screen, Anim, SR);
 		var sell = Button<SellGarbageButton>("SellGarbageButton", banner, Box, SR);
 		sell.GetComponent<BoxCollider2D>().enabled = false;
-		Label("Text", sell.gameObject, "Sell");
+		Localized(Obj("Text", sell.gameObject, Text), "Sell");
 		Label("Title", banner, "");
 		Obj("Frame", banner, SR);
 		Obj("Garbage", banner, SR);

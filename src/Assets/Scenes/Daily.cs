@@ -20,7 +20,7 @@ public partial class Scene
 		chest.dailyRewardsButton = dr.gameObject;
 		Obj("Lid", chest.gameObject, SR);
 		Label("Count", Obj("Tag", Obj("YellowTag", rewards, Anim)), "");
-		Label("Title", rewards, "Daily rewards");
+		Localized(Obj("Title", rewards, Text), "DailyRewards");
 		Obj("Ribbon", rewards, SR);
 		Label("Text", rewards, "Come back every day!");
 		dr.daysParent = days;
@@ -37,7 +37,8 @@ public partial class Scene
 			rb.dailyRewardsButton = dr.gameObject;
 			rb.dailyRewardsBanner = rewards;
 			foreach (var part in new[] { "Button", "Prize", "Icon" }) Obj(part, rb.gameObject, SR);
-			Label("Text", Obj("Ad", rb.gameObject, SR), c == 0 ? "" : "Watch ad");
+			var ad = Obj("Text", Obj("Ad", rb.gameObject, SR), Text);
+			if (c == 1) Localized(ad, "WatchAd");
 			Label("Quantity", rb.gameObject, "");
 			collect[c] = rb.gameObject;
 		}

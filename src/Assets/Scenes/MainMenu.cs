@@ -107,7 +107,7 @@ public partial class Scene
 		nip.GetComponent<Animator>().AddClip("Touch", 0.5f, "Touch", Event(0.1f, "LeaveCatnip"), Event(0.25f, "EmitParticles"), Event(0.5f, "Finish"));
 
 		var climate = Obj("ClimateLogic", mainMenu);
-		Sfx(climate);
+		Sfx(climate).sound = new[] { Clip("Waves", 30), Clip("Breeze", 30), Clip("Rain", 30) };
 		DressClimate(climate.AddComponent<ClimateLogic>());
 
 		var rate = Off(Obj("RateBanner", mainMenu));

@@ -56,7 +56,8 @@ public partial class Scene
 	{
 		var cam = Obj("Main Camera", null, typeof(Camera));
 		cam.tag = "MainCamera";
-		for (int i = 0; i < 6; i++) cam.AddComponent<AudioSource>();
+		// the sources AudioFromAnim plays on: 0 and 1 the climate's sounds and 5 the reel, which loop
+		for (int i = 0; i < 6; i++) cam.AddComponent<AudioSource>().loop = i < 2 || i == 5;
 		var music = Obj("Music", cam, Audio, typeof(AudioReverbFilter), typeof(AudioLowPassFilter));
 		music.GetComponent<AudioSource>().clip = Clip("Music", 60);
 		music.GetComponent<AudioReverbFilter>().enabled = false;
@@ -116,6 +117,7 @@ public partial class Scene
 	{
 		var a = go.AddComponent<AudioFromAnim>();
 		a.sound = new AudioClip[10];
+		for (int i = 0; i < a.sound.Length; i++) a.sound[i] = Clip(go.name + " sound " + i, 0.5f);
 		return a;
 	}
 

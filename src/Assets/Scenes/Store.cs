@@ -34,8 +34,8 @@ public partial class Scene
 		var fade = confirm.GetComponent<Animator>();
 		var yes = Button<YesTransaction>("YesTransaction", confirm, Box, SR);
 		var no = Button<NoTransaction>("NoTransaction", confirm, Box, SR);
-		Label("Text", yes.gameObject, "Yes");
-		Label("Text", no.gameObject, "No");
+		Localized(Obj("Text", yes.gameObject, Text), "Yes");
+		Localized(Obj("Text", no.gameObject, Text), "No");
 		yes.GetComponent<BoxCollider2D>().enabled = no.GetComponent<BoxCollider2D>().enabled = false;
 		yes.storeBanner = no.storeBanner = banner;
 		yes.needGems = no.needGems = needGems.gameObject;
