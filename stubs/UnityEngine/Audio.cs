@@ -36,8 +36,10 @@ namespace UnityEngine
 			else Stop();
 		}
 
+		// a source at volume 0 is silent, so it shows nothing
 		internal override string ShowText()
 		{
+			if (volume == 0) return null;
 			string s = isPlaying && clip != null ? "plays " + clip.name : null, one = shotLeft > 0 ? "plays " + shot.name : null;
 			return s == null ? one : one == null ? s : s + ", " + one;
 		}

@@ -1,5 +1,6 @@
 // Stands in for the device's touch screen and screen: runs the frame loop of the stand-in engine and takes typed
-// commands (wait, tap, hold, drag, swipe, back, type, press, show) in place of fingers, printing what a screen shows.
+// commands (wait, tap, hold, drag, swipe, back, type, press, send, show) in place of fingers, printing what a screen
+// shows.
 //
 // For the other stand-ins: GameObject.live lists every object of the loaded scene (Transform.roots its roots);
 // Player.sceneVersion changes on each scene load (e.g. to cache Camera.main); Player.Print(line) prints;
@@ -128,6 +129,15 @@ namespace UnityEngine
 			string answer = null;
 			Frame(() => answer = VoxelBusters.NativePlugins.UI.Press(button));
 			if (answer != null) Print(answer);
+		}
+
+		// calls a method by name on the target's scripts, as GameObject.SendMessage does (a developer's button)
+		public static void Send(string target, string method)
+		{
+			var g = Target(target);
+			if (g == null) return;
+			if (!g.components.Exists(c => c is MonoBehaviour && MonoBehaviour.Find(c.GetType(), method) != null)) { Print(target + " has no method " + method); return; }
+			Frame(() => g.Send(method));
 		}
 
 		// the active objects under the target (all roots when null), one a line, indented, with what they show
@@ -299,6 +309,7 @@ namespace UnityEngine
 					case "back/1": Back(); break;
 					case "type/3": Type(a[1], a[2]); break;
 					case "press/2": Press(a[1]); break;
+					case "send/3": Send(a[1], a[2]); break;
 					case "show/1": Console.Out.Write(Show()); break;
 					case "show/2": Console.Out.Write(Show(a[1])); break;
 					default: Print("unknown command or wrong arguments: " + line.Trim()); break;

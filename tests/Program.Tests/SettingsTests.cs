@@ -55,9 +55,12 @@ public class SettingsTests
 		using (var game = Menu(dir))
 		{
 			OpenSettings();
-			Assert.DoesNotContain("plays Music", Player.Show("Main Camera"));
+			Assert.DoesNotContain("plays", Player.Show("Main Camera"));
 			Player.Tap("SettingsBanner/Music/On");
 			Assert.Contains("plays Music", Player.Show("Main Camera"));
+			Player.Tap("SettingsBanner/Sound/On");
+			Player.Wait(1);
+			Assert.Contains("Main Camera: plays Waves", Player.Show("Main Camera"));
 			Assert.DoesNotContain("Exception", game.Out());
 		}
 	}

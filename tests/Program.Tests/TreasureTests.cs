@@ -7,7 +7,7 @@ public class TreasureTests
 	static bool Shown(string target) { return Player.Find(target).activeInHierarchy; }
 
 	// taps the cat, then taps to raise the treasure until the game ends
-	static void Play()
+	internal static void Play()
 	{
 		Player.Tap("CatsButton1");
 		Player.Wait(3);
