@@ -47,7 +47,8 @@ public class WeatherTests
 				Assert.InRange(now, 1, 6);
 				Assert.Equal(day ? 1 : 0, now % 2);
 				Assert.Contains("sprite sky " + Names[now - 1], Player.Show("BGMainMenu/Sky"));
-				Assert.Contains("sprite astro " + Names[now - 1], Player.Show("BGMainMenu/SunRig"));
+				// a storm keeps the sun that it finds (ClimateLogic sets no astro for 3), grown
+				Assert.Contains(now == 3 ? "SunRig: scale 1.85 1.85 1" : "sprite astro " + Names[now - 1], Player.Show("BGMainMenu/SunRig"));
 				Assert.Contains("sprite weather " + Names[now - 1], Player.Show("MainMenu/WeatherButton"));
 				AssertDailyFish();
 				// the banner opens again with the new fish (to 1 or 2 it first waits for every star and raindrop to
