@@ -44,7 +44,7 @@ public class DailyRewardsButton : MonoBehaviour
             loginDay = DateTime.Now.Date;
             EncryptedPlayerPrefs.SetInt("GiftSpecialTreasure", possibleNumbers[indexNumber]);
             EncryptedPlayerPrefs.SetInt("SpecialTreasure", possibleNumbers[indexNumber]);
-            EncryptedPlayerPrefs.SetString("LoginDay", DateTime.Now.Date.ToString());
+            EncryptedPlayerPrefs.SetString("LoginDay", DateTime.Now.Date.ToString(CultureInfo.InvariantCulture));
 
             dailyRewardsBanner.transform.GetChild(3).GetChild(0).GetChild(0).GetComponent<EasyFontTextMesh>().Text = (EncryptedPlayerPrefs.GetInt("SpecialTreasure")).ToString();
         }
@@ -56,7 +56,7 @@ public class DailyRewardsButton : MonoBehaviour
                 int[] possibleNumbers = { 3, 5, 7 };
                 int indexNumber = UnityEngine.Random.Range(0, possibleNumbers.Length);
                 EncryptedPlayerPrefs.SetInt("SpecialTreasure", possibleNumbers[indexNumber]);
-                EncryptedPlayerPrefs.SetString("LoginDay", DateTime.Now.Date.ToString());
+                EncryptedPlayerPrefs.SetString("LoginDay", DateTime.Now.Date.ToString(CultureInfo.InvariantCulture));
             }
             loginDay = DateTime.Parse(EncryptedPlayerPrefs.GetString("LoginDay"), CultureInfo.InvariantCulture);
         }
@@ -69,14 +69,14 @@ public class DailyRewardsButton : MonoBehaviour
             EncryptedPlayerPrefs.SetInt("DailyRewards", 0);
             startDay = DateTime.Now.Date;
 
-            EncryptedPlayerPrefs.SetString("FirstDayCicle", startDay.ToString());
+            EncryptedPlayerPrefs.SetString("FirstDayCicle", startDay.ToString(CultureInfo.InvariantCulture));
         }
         else
         {
             if (EncryptedPlayerPrefs.GetString("FirstDayCicle") == "0" || EncryptedPlayerPrefs.GetString("FirstDayCicle") == null)
             {
                 EncryptedPlayerPrefs.SetInt("DailyRewards", 0);
-                EncryptedPlayerPrefs.SetString("FirstDayCicle", DateTime.Now.Date.ToString());
+                EncryptedPlayerPrefs.SetString("FirstDayCicle", DateTime.Now.Date.ToString(CultureInfo.InvariantCulture));
             }
 
             startDay = DateTime.Parse(EncryptedPlayerPrefs.GetString("FirstDayCicle"), CultureInfo.InvariantCulture);
@@ -100,7 +100,7 @@ public class DailyRewardsButton : MonoBehaviour
             {
                 value = 1;
                 EncryptedPlayerPrefs.SetInt("DailyRewards", 0);
-                EncryptedPlayerPrefs.SetString("FirstDayCicle", DateTime.Now.Date.ToString());
+                EncryptedPlayerPrefs.SetString("FirstDayCicle", DateTime.Now.Date.ToString(CultureInfo.InvariantCulture));
                 transform.GetChild(0).GetComponent<SpriteRenderer>().enabled = true;
             }
         }
@@ -109,7 +109,7 @@ public class DailyRewardsButton : MonoBehaviour
         {
             showNumber = true;
             EncryptedPlayerPrefs.SetInt("SpecialTreasure", EncryptedPlayerPrefs.GetInt("SpecialTreasure") - 1);
-            EncryptedPlayerPrefs.SetString("LoginDay", DateTime.Now.Date.ToString());
+            EncryptedPlayerPrefs.SetString("LoginDay", DateTime.Now.Date.ToString(CultureInfo.InvariantCulture));
             loginDay = DateTime.Parse(EncryptedPlayerPrefs.GetString("LoginDay"), CultureInfo.InvariantCulture);
         }
     }
