@@ -51,6 +51,7 @@ public class GoogleAchievementButton : UnityEngine.MonoBehaviour
 
 				System.Threading.Tasks.Task<Google.GoogleSignInUser> googleSignIn = Google.GoogleSignIn.DefaultInstance.SignIn();
 				System.Threading.Tasks.TaskCompletionSource<Firebase.Auth.FirebaseUser> signInCompleted = new System.Threading.Tasks.TaskCompletionSource<Firebase.Auth.FirebaseUser>();
+				System.Threading.Tasks.TaskScheduler mainThreadScheduler = System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext();
 
 				googleSignIn.ContinueWith(task =>
 				{
@@ -83,9 +84,9 @@ public class GoogleAchievementButton : UnityEngine.MonoBehaviour
 								EncryptedPlayerPrefs.SetInt("GoogleSignIn", 1);
 								NPBinding.GameServices.ShowAchievementsUI(OnAchievementsViewClosed);
 							}
-						});
+						}, mainThreadScheduler);
 					}
-				});
+				}, mainThreadScheduler);
 			}
 		}
 		else
