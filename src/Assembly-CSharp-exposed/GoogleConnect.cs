@@ -88,6 +88,7 @@ public class GoogleConnect : UnityEngine.MonoBehaviour
 		else
 		{
 			Firebase.Auth.FirebaseAuth auth = ModifyPlayerPrefs.auth;
+			System.Threading.Tasks.TaskScheduler mainThreadScheduler = System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext();
 
 			Google.GoogleSignInConfiguration configuration = new Google.GoogleSignInConfiguration();
 			configuration.RequestIdToken = true;
@@ -129,9 +130,9 @@ public class GoogleConnect : UnityEngine.MonoBehaviour
 							GetComponent<UnityEngine.SpriteRenderer>().sharedMaterial = pixelPerfect;
 							EncryptedPlayerPrefs.SetInt("GoogleSignIn", 1);
 						}
-					});
+					}, mainThreadScheduler);
 				}
-			});
+			}, mainThreadScheduler);
 		}
 	}
 }
