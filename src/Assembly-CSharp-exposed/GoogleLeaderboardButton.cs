@@ -41,6 +41,7 @@ public class GoogleLeaderboardButton : UnityEngine.MonoBehaviour
 			else
 			{
 				Firebase.Auth.FirebaseAuth auth = ModifyPlayerPrefs.auth;
+				System.Threading.Tasks.TaskScheduler mainThreadScheduler = System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext();
 
 				Google.GoogleSignInConfiguration configuration = new Google.GoogleSignInConfiguration();
 				configuration.RequestIdToken = true;
@@ -82,9 +83,9 @@ public class GoogleLeaderboardButton : UnityEngine.MonoBehaviour
 								EncryptedPlayerPrefs.SetInt("GoogleSignIn", 1);
 								NPBinding.GameServices.ShowLeaderboardUIWithGlobalID("Captured Fishes", VoxelBusters.NativePlugins.eLeaderboardTimeScope.ALL_TIME, OnLeaderboardViewClosed);
 							}
-						});
+						}, mainThreadScheduler);
 					}
-				});
+				}, mainThreadScheduler);
 			}
 		}
 	}
