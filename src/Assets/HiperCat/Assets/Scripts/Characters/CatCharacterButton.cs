@@ -268,7 +268,7 @@ public class CatCharacterButton : MonoBehaviour {
 	IEnumerator ActivateBanner(){
         unlockableValues = new int[unlockables.Length];
         for(int i = 0; i < 8; i++){
-            unlockableValues[i] = unlockables[i] - 10 * EncryptedPlayerPrefs.GetInt("ExtraSlot");
+            unlockableValues[i] = unlockables[i] - (10 * EncryptedPlayerPrefs.GetInt("ExtraSlot") + (10 * EncryptedPlayerPrefs.GetInt("StarterPack")));
         }
         unlockableValues[unlockableValues.Length - 1] = 99;	
 		cancelDescription.GetComponent<CancelDescription>().catBool = true;
