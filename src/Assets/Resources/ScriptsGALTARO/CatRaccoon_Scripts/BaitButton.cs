@@ -213,30 +213,39 @@ public class BaitButton : MonoBehaviour
         {
             gearButton.GetComponent<Animator>().SetBool("Toing", false);
             gearButton.GetComponent<SpriteRenderer>().sprite = gearButton.normal;
+            if (puppetParent.transform.childCount != 0)
+            {
             puppetParent.transform.GetChild(0).GetChild(0).GetComponent<MissedTapCat>().wrongBait = false;
             puppetParent.transform.GetChild(0).GetChild(0).GetComponent<MissedTapCat>().BuildCatFace("o,D");
             puppetParent.transform.GetChild(0).GetChild(0).GetComponent<Animator>().SetBool("Angry", false);
             puppetParent.transform.GetChild(0).GetChild(0).GetComponent<MissedTapCat>().StopAllCoroutines();
             puppetParent.transform.GetChild(0).GetChild(0).GetComponent<MissedTapCat>().StartCoroutine(puppetParent.transform.GetChild(0).GetChild(0).GetComponent<MissedTapCat>().Blink());
+            }
         }
         else if (EncryptedPlayerPrefs.GetInt("SelectedBait" + gearCat) == EncryptedPlayerPrefs.GetInt("ActualClimate"))
         {
             gearButton.GetComponent<Animator>().SetBool("Toing", false);
             gearButton.GetComponent<SpriteRenderer>().sprite = gearButton.normal;
+            if (puppetParent.transform.childCount != 0)
+            {
             puppetParent.transform.GetChild(0).GetChild(0).GetComponent<MissedTapCat>().wrongBait = false;
             puppetParent.transform.GetChild(0).GetChild(0).GetComponent<MissedTapCat>().BuildCatFace("o,D");
             puppetParent.transform.GetChild(0).GetChild(0).GetComponent<Animator>().SetBool("Angry", false);
             puppetParent.transform.GetChild(0).GetChild(0).GetComponent<MissedTapCat>().StopAllCoroutines();
             puppetParent.transform.GetChild(0).GetChild(0).GetComponent<MissedTapCat>().StartCoroutine(puppetParent.transform.GetChild(0).GetChild(0).GetComponent<MissedTapCat>().Blink());
+            }
         }
         else
         {
             gearButton.GetComponent<Animator>().SetBool("Toing", true);
             gearButton.GetComponent<SpriteRenderer>().sprite = gearButton.yellowBait;
+            if (puppetParent.transform.childCount != 0)
+            {
             puppetParent.transform.GetChild(0).GetChild(0).GetComponent<MissedTapCat>().StopAllCoroutines();
             puppetParent.transform.GetChild(0).GetChild(0).GetComponent<MissedTapCat>().BuildCatFace("Ò,c");
             puppetParent.transform.GetChild(0).GetChild(0).GetComponent<Animator>().SetBool("Angry", true);
             puppetParent.transform.GetChild(0).GetChild(0).GetComponent<MissedTapCat>().wrongBait = true;
+            }
         }
         readyButton.CheckGear();
         readyMark.enabled = true;
