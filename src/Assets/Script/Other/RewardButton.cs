@@ -104,9 +104,13 @@ public class RewardButton : MonoBehaviour
                 break;
             case ShowResult.Skipped:
                 Debug.Log("The ad was skipped before reaching the end.");
+                transform.parent.GetChild(0).GetComponent<CircleCollider2D>().enabled = true;
+                transform.parent.GetChild(1).GetComponent<CircleCollider2D>().enabled = true;
                 break;
             case ShowResult.Failed:
                 Debug.LogError("The ad failed to be shown.");
+                transform.parent.GetChild(0).GetComponent<CircleCollider2D>().enabled = true;
+                transform.parent.GetChild(1).GetComponent<CircleCollider2D>().enabled = true;
                 break;
         }
     }
@@ -182,9 +186,9 @@ public class RewardButton : MonoBehaviour
         {
             if(Application.internetReachability != NetworkReachability.NotReachable && Advertisement.IsReady("rewardedVideo"))
             {
-                ShowRewardedAd();
                 transform.parent.GetChild(0).GetComponent<CircleCollider2D>().enabled = false;
                 transform.parent.GetChild(1).GetComponent<CircleCollider2D>().enabled = false;
+                ShowRewardedAd();
             }
             else
             {
