@@ -27,6 +27,7 @@ public class TreasureButton : MonoBehaviour
     {
         transform.localScale = originalSize;
         GetComponent<BoxCollider2D>().enabled = false;
+        GetComponent<Animator>().enabled = true;
         GetComponent<Animator>().SetBool("DissChest", true);
 
         CoinParticle.particlePosition = transform.GetChild(0).position;
