@@ -99,7 +99,7 @@ public class AquariumGameLogic2 : MonoBehaviour
         }
         else if (SystemInfo.deviceModel.Contains("iPhone10") || (Camera.main.aspect >= 2.16f) && Camera.main.aspect <= 2.17)
         {
-            coinsLane = new List<float> { -8.073428f, -2.6911428f, -2.6911428f, 0.0f, 2.6911428f, 2.6911428f, 8.073428f };
+            coinsLane = new List<float> { -8.073428f, -5.3822856f, -2.6911428f, 0.0f, 2.6911428f, 5.3822856f, 8.073428f };
         }
         else if (Camera.main.aspect >= 1.4f && Camera.main.aspect <= 1.43f)
         {
@@ -389,7 +389,7 @@ public class AquariumGameLogic2 : MonoBehaviour
                 }
                 else if (SystemInfo.deviceModel.Contains("iPhone10") || (Camera.main.aspect >= 2.16f) && Camera.main.aspect <= 2.17)
                 {
-                    startBalloonPosition = new Vector3(-2.6911428f, 0.0f, 0.0f);
+                    startBalloonPosition = new Vector3(-5.3822856f, 0.0f, 0.0f);
                 }
                 else if (Camera.main.aspect >= 1.4f && Camera.main.aspect <= 1.43f)
                 {
