@@ -105,7 +105,9 @@ public class TreasurePlayer : MonoBehaviour {
 
                     GetComponent<AudioFromAnim>().PlayAudioSFX2(3, 1f);
                     CancelInvoke();
-                    StopCoroutine(upTreasure);
+                    if (upTreasure != null) {
+                        StopCoroutine(upTreasure);
+                    }
                     transform.GetChild(1).GetComponent<LineBehaviour>().InvokeRepeating("BreakLine", 0f, 0.02f);
                     GetComponent<AudioFromAnim>().PlayAudioSFX(2, .3f); //lose sfx
                     transform.GetChild(0).GetComponent<Animator>().SetBool("Lose", true);
