@@ -60,6 +60,10 @@ public class FishBehaviour : MonoBehaviour
         {
             sizeTank = 6.82f;
         }
+        else
+        {
+            sizeTank = 8.2f;
+        }
 
     }
 
