@@ -80,6 +80,7 @@ public class FishFoodParticles : MonoBehaviour
                                 taskButton.GetComponent<Animator>().SetTrigger("Boing");
                                 taskButton.transform.GetChild(0).GetComponent<SpriteRenderer>().enabled = true;
                                 taskButton.transform.GetChild(1).GetComponent<EasyFontTextMesh>().Text = LocalizationText.GetText("TaskComplete");
+                                taskButton.GetComponent<TaskButton>().SetTag();
                             }
                             else
                             {
@@ -123,6 +124,7 @@ public class FishFoodParticles : MonoBehaviour
 
     void OnDisable()
     {
+        countDown = null;
         EasyTouch.On_TouchStart -= On_TouchStart;
         EasyTouch.On_TouchDown -= On_TouchDown;
     }
