@@ -77,6 +77,7 @@ public class ModifyPlayerPrefs : MonoBehaviour
                 Task<GoogleSignInUser> signIn = GoogleSignIn.DefaultInstance.SignIn();
 
                 TaskCompletionSource<FirebaseUser> signInCompleted = new TaskCompletionSource<FirebaseUser>();
+                TaskScheduler mainThreadScheduler = TaskScheduler.FromCurrentSynchronizationContext();
                 signIn.ContinueWith(task => {
                     if (task.IsCanceled)
                     {
@@ -125,9 +126,9 @@ public class ModifyPlayerPrefs : MonoBehaviour
                                 });
                                 EncryptedPlayerPrefs.SetInt("GoogleSignIn", 1);
                             }
-                        });
+                        }, mainThreadScheduler);
                     }
-                });
+                }, mainThreadScheduler);
             }  
         }
 
@@ -588,12 +589,12 @@ public class ModifyPlayerPrefs : MonoBehaviour
                 else
                 {
                     string localKeys = EncryptedPlayerPrefs.GetString("FishNumbers");
-                    char[] biggerFishes = localKeys.ToCharArray();
-                    for (int i = 0; i < localKeys.Length; i++)
+                    char[] biggerFishes = fishPrefs.ToCharArray();
+                    for (int i = 0; i < Math.Min(localKeys.Length, fishPrefs.Length); i++)
                     {
-                        if (Char.GetNumericValue(fishPrefs[i]) > Char.GetNumericValue(localKeys[i]))
+                        if (Char.GetNumericValue(fishPrefs[i]) < Char.GetNumericValue(localKeys[i]))
                         {
-                            biggerFishes[i] = fishPrefs[i];
+                            biggerFishes[i] = localKeys[i];
                         }
                     }
                     fishPrefs = new string(biggerFishes);
@@ -614,12 +615,12 @@ public class ModifyPlayerPrefs : MonoBehaviour
                 else
                 {
                     string localKeys = EncryptedPlayerPrefs.GetString("FishNumbers");
-                    char[] biggerFishes = localKeys.ToCharArray();
-                    for (int i = 0; i < localKeys.Length; i++)
+                    char[] biggerFishes = fishPrefs.ToCharArray();
+                    for (int i = 0; i < Math.Min(localKeys.Length, fishPrefs.Length); i++)
                     {
-                        if (Char.GetNumericValue(fishPrefs[i]) > Char.GetNumericValue(localKeys[i]))
+                        if (Char.GetNumericValue(fishPrefs[i]) < Char.GetNumericValue(localKeys[i]))
                         {
-                            biggerFishes[i] = fishPrefs[i];
+                            biggerFishes[i] = localKeys[i];
                         }
                     }
                     fishPrefs = new string(biggerFishes);
@@ -640,12 +641,12 @@ public class ModifyPlayerPrefs : MonoBehaviour
                 else
                 {
                     string localKeys = EncryptedPlayerPrefs.GetString("FishNumbers");
-                    char[] biggerFishes = localKeys.ToCharArray();
-                    for (int i = 0; i < localKeys.Length; i++)
+                    char[] biggerFishes = fishPrefs.ToCharArray();
+                    for (int i = 0; i < Math.Min(localKeys.Length, fishPrefs.Length); i++)
                     {
-                        if (Char.GetNumericValue(fishPrefs[i]) > Char.GetNumericValue(localKeys[i]))
+                        if (Char.GetNumericValue(fishPrefs[i]) < Char.GetNumericValue(localKeys[i]))
                         {
-                            biggerFishes[i] = fishPrefs[i];
+                            biggerFishes[i] = localKeys[i];
                         }
                     }
                     fishPrefs = new string(biggerFishes);
