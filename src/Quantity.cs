@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class Quantity : MonoBehaviour {
 
@@ -200,7 +201,7 @@ public class Quantity : MonoBehaviour {
 
 	IEnumerator ChangeValue (EasyFontTextMesh text, string key)
 	{
-		int numberStart = int.Parse (text.Text.Replace(",", string.Empty));
+		int numberStart = int.Parse (text.Text.Replace(CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator, string.Empty).Replace(",", string.Empty));
 		int numberEnd = EncryptedPlayerPrefs.GetInt (key);
 		float spd = 0;
 		while (numberStart != numberEnd)
