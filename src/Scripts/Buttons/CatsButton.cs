@@ -277,7 +277,7 @@ public class CatsButton : MonoBehaviour {
                 }
             }
             actualTime = DateTime.Now;
-            EncryptedPlayerPrefs.SetString("IdleTime" + catNumber, endTime.ToString());
+            EncryptedPlayerPrefs.SetString("IdleTime" + catNumber, endTime.ToString(CultureInfo.InvariantCulture));
             phase = 2;
             arrowPuppet.SetActive(false);
             timeLeft = (int)(endTime - actualTime).TotalSeconds;
@@ -472,9 +472,9 @@ public class CatsButton : MonoBehaviour {
         textureSheetAnimation.rowIndex = EncryptedPlayerPrefs.GetInt("PowerUp4");
         timerBallon.transform.GetChild(0).GetComponent<ParticleSystem>().Emit(1);
         if (EncryptedPlayerPrefs.GetInt("PowerUp4") != 1)
-            EncryptedPlayerPrefs.SetString("IdleTime" + catNumber, DateTime.Parse(EncryptedPlayerPrefs.GetString("IdleTime" + catNumber)).AddSeconds(-1.0).ToString());
+            EncryptedPlayerPrefs.SetString("IdleTime" + catNumber, DateTime.Parse(EncryptedPlayerPrefs.GetString("IdleTime" + catNumber), CultureInfo.InvariantCulture).AddSeconds(-1.0).ToString(CultureInfo.InvariantCulture));
         else
-            EncryptedPlayerPrefs.SetString("IdleTime" + catNumber, DateTime.Parse(EncryptedPlayerPrefs.GetString("IdleTime" + catNumber)).AddSeconds(-2.0).ToString());
+            EncryptedPlayerPrefs.SetString("IdleTime" + catNumber, DateTime.Parse(EncryptedPlayerPrefs.GetString("IdleTime" + catNumber), CultureInfo.InvariantCulture).AddSeconds(-2.0).ToString(CultureInfo.InvariantCulture));
         if (timeLeft <= 3600 && timeLeft >= 2100) {
             paymentTag.transform.GetChild(0).GetChild(0).GetComponent<EasyFontTextMesh>().Text = "3";
             paymentTag.GetComponent<PayCountDown>().jewelCost = 3;
@@ -530,7 +530,7 @@ public class CatsButton : MonoBehaviour {
                 arrowPuppet.transform.GetChild(0).GetComponent<Animator>().enabled = true;
                 arrowPuppet.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite = warningSprite;
             }
-            EncryptedPlayerPrefs.SetString("IdleTime" + catNumber,DateTime.Now.ToString());
+            EncryptedPlayerPrefs.SetString("IdleTime" + catNumber,DateTime.Now.ToString(CultureInfo.InvariantCulture));
             catSlot.transform.GetChild(2).GetChild(0).GetComponent<Animator>().SetBool("Equipped", false);
             catSlot.transform.GetChild(2).GetChild(0).GetComponent<Animator>().SetBool("Caught", true);
         }
