@@ -214,7 +214,7 @@ public class TreasureGameLogic : MonoBehaviour {
 
                     freq0++;
                     if(freq0 >= 4) {
-                        randomObstacle.RemoveAt(0);
+                        randomObstacle.Remove(0);
                     }
                     cross = 0;
                 }
@@ -235,7 +235,7 @@ public class TreasureGameLogic : MonoBehaviour {
                     }
                     freq1++;
                     if(freq1 >= 4) {
-                        randomObstacle.RemoveAt(1);
+                        randomObstacle.Remove(1);
                     }
                     cross = 1;
                 }
@@ -261,7 +261,7 @@ public class TreasureGameLogic : MonoBehaviour {
                     }
                     freq2++;
                     if(freq2 >= 4) {
-                        randomObstacle.RemoveAt(2);
+                        randomObstacle.Remove(2);
                     }
                      cross = 0;
                 }
