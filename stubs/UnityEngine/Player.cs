@@ -25,6 +25,7 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
 		static readonly FrameScheduler scheduler = new FrameScheduler();
+		static readonly LoopContext context = new LoopContext();
 		static int loaded = -1;
 		static bool quitting;
 		internal static bool building;
@@ -348,7 +349,10 @@ namespace UnityEngine
 			if (TaskScheduler.Current == scheduler) { a(); return; }
 			scheduler.loop = Thread.CurrentThread;
 			var t = new Task(a);
-			t.RunSynchronously(scheduler);
+			var outer = SynchronizationContext.Current;
+			SynchronizationContext.SetSynchronizationContext(context);
+			try { t.RunSynchronously(scheduler); }
+			finally { SynchronizationContext.SetSynchronizationContext(outer); }
 			if (t.IsFaulted) ExceptionDispatchInfo.Capture(t.Exception.InnerException).Throw();
 		}
 
@@ -424,6 +428,12 @@ namespace UnityEngine
 			if (!t.gameObject.inHierarchy) return;
 			foreach (var c in t.gameObject.components.ToArray()) if (c is MonoBehaviour mb) mb.Activate();
 			foreach (var ch in t.children.ToArray()) Wake(ch);
+		}
+
+		// the main thread's context, as Unity's: what is posted to it runs on the loop
+		sealed class LoopContext : SynchronizationContext
+		{
+			public override void Post(SendOrPostCallback d, object state) { scheduler.Post(() => d(state)); }
 		}
 
 		sealed class FrameScheduler : TaskScheduler
