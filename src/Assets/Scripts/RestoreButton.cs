@@ -79,7 +79,7 @@ public class RestoreButton : MonoBehaviour
 	{
 		EncryptedPlayerPrefs.restoring = true;
 		EncryptedPlayerPrefs.SetInt("coin_currency_ID", (int)NPBinding.CloudServices.GetLong("coin_currency_ID"));
-		EncryptedPlayerPrefs.SetString("ChangeDayPromo", DateTime.Now.AddDays(3.0).ToString());
+		EncryptedPlayerPrefs.SetString("ChangeDayPromo", DateTime.Now.AddDays(3.0).ToString(System.Globalization.CultureInfo.InvariantCulture));
 		if (NPBinding.CloudServices.HasKey("FishNumbers"))
 		{
 			string @string = NPBinding.CloudServices.GetString("FishNumbers");

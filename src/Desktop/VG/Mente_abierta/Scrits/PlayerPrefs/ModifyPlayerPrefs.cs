@@ -569,7 +569,7 @@ public class ModifyPlayerPrefs : MonoBehaviour
         EncryptedPlayerPrefs.restoring = true;
     
         EncryptedPlayerPrefs.SetInt("coin_currency_ID", (int)NPBinding.CloudServices.GetLong("coin_currency_ID"));
-        EncryptedPlayerPrefs.SetString("ChangeDayPromo", System.DateTime.Now.AddDays(3).ToString());
+        EncryptedPlayerPrefs.SetString("ChangeDayPromo", System.DateTime.Now.AddDays(3).ToString(System.Globalization.CultureInfo.InvariantCulture));
         if (NPBinding.CloudServices.HasKey("FishNumbers"))
         {           
             string fishPrefs = NPBinding.CloudServices.GetString("FishNumbers");
@@ -707,7 +707,7 @@ public class ModifyPlayerPrefs : MonoBehaviour
         if (NPBinding.CloudServices.HasKey("DailyRewards"))
         {
             EncryptedPlayerPrefs.SetInt("DailyRewards", (int)NPBinding.CloudServices.GetLong("DailyRewards"));
-            EncryptedPlayerPrefs.SetString("FirstDayCicle", DateTime.Now.Date.ToString());
+            EncryptedPlayerPrefs.SetString("FirstDayCicle", DateTime.Now.Date.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
         if (NPBinding.CloudServices.HasKey("VIPMember"))
         {
