@@ -109,6 +109,10 @@ public class AquariumGameLogic2 : MonoBehaviour
         {
             coinsLane = new List<float> { -6.857143f, -4.571429f, -2.2857144f, 0.0f, 2.2857144f, 4.571429f, 6.857143f };
         }
+        else
+        {
+            coinsLane = new List<float> { -7.8f, -5.2f, -2.6f, 0.0f, 2.6f, 5.2f, 7.8f };
+        }
 
         // Inicializa o fish
         BuildFish();
@@ -363,6 +367,10 @@ public class AquariumGameLogic2 : MonoBehaviour
                 {
                     startBalloonPosition = new Vector3(-6.857143f, 0.0f, 0.0f);
                 }
+                else
+                {
+                    startBalloonPosition = new Vector3(-7.8f, 0.0f, 0.0f);
+                }
                 break;
 
 
@@ -399,6 +407,10 @@ public class AquariumGameLogic2 : MonoBehaviour
                 {
                     startBalloonPosition = new Vector3(-4.571429f, 0.0f, 0.0f);
                 }
+                else
+                {
+                    startBalloonPosition = new Vector3(-5.2f, 0.0f, 0.0f);
+                }
                 break;
 
 
@@ -434,6 +446,10 @@ public class AquariumGameLogic2 : MonoBehaviour
                 else if (SystemInfo.deviceModel.Contains("iPad") || Camera.main.aspect <= 1.34f)
                 {
                     startBalloonPosition = new Vector3(-2.2857144f, 0.0f, 0.0f);
+                }
+                else
+                {
+                    startBalloonPosition = new Vector3(-2.6f, 0.0f, 0.0f);
                 }
                 break;
 
@@ -476,6 +492,10 @@ public class AquariumGameLogic2 : MonoBehaviour
                 {
                     startBalloonPosition = new Vector3(2.2857144f, 0.0f, 0.0f);
                 }
+                else
+                {
+                    startBalloonPosition = new Vector3(2.6f, 0.0f, 0.0f);
+                }
                 break;
 
 
@@ -512,6 +532,10 @@ public class AquariumGameLogic2 : MonoBehaviour
                 {
                     startBalloonPosition = new Vector3(4.571429f, 0.0f, 0.0f);
                 }
+                else
+                {
+                    startBalloonPosition = new Vector3(5.2f, 0.0f, 0.0f);
+                }
                 break;
 
 
@@ -547,6 +571,10 @@ public class AquariumGameLogic2 : MonoBehaviour
                 else if (SystemInfo.deviceModel.Contains("iPad") || Camera.main.aspect <= 1.34f)
                 {
                     startBalloonPosition = new Vector3(6.857143f, 0.0f, 0.0f);
+                }
+                else
+                {
+                    startBalloonPosition = new Vector3(7.8f, 0.0f, 0.0f);
                 }
                 break;
 
