@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -84,6 +85,44 @@ public class AquariumGameTests
 			Assert.Equal(coins + 3, Game.Int("coin_currency_ID"));
 			Assert.Equal(1, AquariumGameLogic.score);
 		}
+	}
+
+	// screens of no listed aspect take the 16:9 sizes: on 3:2 the aquarium fish swim across and the balloon game places
+	// coins; on an iPhone X's 2.16 the seven coin lanes differ
+	[Fact]
+	public void OtherScreensKeepTheTankAndTheLanes()
+	{
+		try
+		{
+			Environment.SetEnvironmentVariable("UNITY_SCREEN", "1620x1080");
+			using (var game = new Game())
+			{
+				AquariumTests.Caught((0, '1'));
+				AquariumTests.OpenAquarium();
+				var fish = Player.Find("AquariumFishes").transform.GetChild(0);
+				float min = 0, max = 0;
+				for (int i = 0; i < 40; i++)
+				{
+					Player.Wait(0.5f);
+					min = Math.Min(min, fish.localPosition.x);
+					max = Math.Max(max, fish.localPosition.x);
+				}
+				Assert.True(min < -5 && max > 5, min + ".." + max);
+				Play("PlayMiniGames2");
+				Player.Wait(10);
+				Assert.False(Player.Find("AquariumGameLogic2/EndComponents").activeSelf);
+				Assert.Contains("Coin: collider on", Player.Show("AquariumGameLogic2/Coins"));
+				Assert.DoesNotContain("Exception", game.Out());
+			}
+			Environment.SetEnvironmentVariable("UNITY_SCREEN", "2336x1080");
+			using (var game = new Game())
+			{
+				AquariumTests.Caught((0, '1'));
+				Play("PlayMiniGames2");
+				Assert.Equal(7, new HashSet<float>(Player.Find("AquariumGameLogic2").GetComponent<AquariumGameLogic2>().coinsLane).Count);
+			}
+		}
+		finally { Environment.SetEnvironmentVariable("UNITY_SCREEN", null); }
 	}
 
 	// the fish follows the finger; a coin takes its lane until collected; a balloon ends the game

@@ -76,6 +76,14 @@ public class GearTests
 			Assert.Equal(0, Game.Int("Slot1Rod3"));
 			Assert.Equal(100, Game.Int("coin_currency_ID"));
 		}
+		// the starter pack brings the cats 10 levels nearer: a locked cat's description says the level its card says
+		using (var game = Open(("StarterPack", 1)))
+		{
+			for (int i = 0; i < 4; i++) Tap("ArrowRight");
+			Assert.Contains("Unlock: \"Unlock at level 5\"", Player.Show("Cards/Slot1"));
+			Tap("Cards/Slot1/Card");
+			Assert.Contains("Text: \"Reach level 5 to unlock it.\"", Player.Show("DescriptionBanner"));
+		}
 	}
 
 	// a bait bought for coins that is not today's climate's makes the cat angry; the worm calms it
