@@ -3,7 +3,7 @@ using System.Globalization;
 using UnityEngine;
 using Xunit;
 
-// Jobs 5 and 28: the catch mini-game from a ready catch (phase 3), its results, pause and quit, garbage, share and rate.
+// The catch mini-game from a ready catch (phase 3), its results, pause and quit, garbage, share and rate.
 public class CatchTests
 {
 	// a save whose cat 1 fished and has its catch ready (as idle fishing leaves it), loaded afresh

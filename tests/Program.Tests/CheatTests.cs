@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Job 29: ModifyPlayerPrefs' inspector switches, off in the scene, do what they say when its Awake reads them on; its
+// ModifyPlayerPrefs' inspector switches, off in the scene, do what they say when its Awake reads them on; its
 // three buttons, pressed while the game runs, set cat 1's catch, its treasure and the climate.
 public class CheatTests
 {

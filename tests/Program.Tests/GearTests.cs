@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 3 and 7: equipping a cat in the gear banner (buy, repair, choose, Ready) and buying the second and third spot.
+// Equipping a cat in the gear banner (buy, repair, choose, Ready) and buying the second and third spot.
 public class GearTests
 {
 	// a fresh save past the tutorial with these values, the main menu shown and cat 1's gear banner open

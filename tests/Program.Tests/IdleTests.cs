@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 4: idle fishing from Ready to the catch: the countdown, skipping it with gems or an ad, fish food, catnip and
+// Idle fishing from Ready to the catch: the countdown, skipping it with gems or an ad, fish food, catnip and
 // the banners after Ready.
 public class IdleTests
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 26 and 27: the main menu's pickups and banners, and quitting with the back key.
+// The main menu's pickups and banners, and quitting with the back key.
 public class PickupTests
 {
 	[Fact]

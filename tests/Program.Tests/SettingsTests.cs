@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 23 and 24: the settings banner (music and sound, about us, social links) and the language banner.
+// The settings banner (music and sound, about us, social links) and the language banner.
 public class SettingsTests
 {
 	// a save past the tutorial (or that save again), on the main menu

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-// Jobs 8, 9 and 10: the store (exchange, packs), the promotions and the power-ups.
+// The store (exchange, packs), the promotions and the power-ups.
 public class StoreTests
 {
 	static Game Start(int coins, int gems)

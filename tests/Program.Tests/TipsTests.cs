@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 25: the tips banner and its secret codes (the game ships none: the test gives its own).
+// The tips banner and its secret codes (the game ships none: the test gives its own).
 public class TipsTests
 {
 	static void OpenTips()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 6: the treasure mini-game from a magnet catch (PossibleCaptureFish -4): win and sell, lose to the barriers.
+// The treasure mini-game from a magnet catch (PossibleCaptureFish -4): win and sell, lose to the barriers.
 public class TreasureTests
 {
 	static bool Shown(string target) { return Player.Find(target).activeInHierarchy; }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 2: the tutorial from the first start (no Tutorial key) to Tutorial = 9, and a restart in the middle of it.
+// The tutorial from the first start (no Tutorial key) to Tutorial = 9, and a restart in the middle of it.
 public class TutorialTests
 {
 	// a tap on a target (or anywhere) and the wait that lets the next balloon grow (0.8 s at least)

@@ -88,7 +88,7 @@ public partial class Scene
 		}
 		foreach (var l in aquaWorld.GetComponentsInChildren<LegendaryBehaviour>(true)) l.jewelCoinCount = aquaCount;
 		gameLogic.aquariumFishesParent = aquaFishes;
-		// the fish food thrown at the main menu (FishFoodParticles, job 4) stops where it reaches the water
+		// the fish food thrown at the main menu (FishFoodParticles) stops where it reaches the water
 		var food = Root("FishFood");
 		if (food != null && food.GetComponent<FoodParticlesToWater>() == null) food.AddComponent<FoodParticlesToWater>();
 

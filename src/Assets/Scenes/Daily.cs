@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-// Job 11, daily rewards: the chest button's banner (0 close, 1 the ten days, 2 the special chest, 3/0/0 its count,
+// Daily rewards: the chest button's banner (0 close, 1 the ten days, 2 the special chest, 3/0/0 its count,
 // 4..6 texts) and the confirm banner a day opens (0 collect, 1 collect twice after an ad, 5 text).
 public partial class Scene
 {

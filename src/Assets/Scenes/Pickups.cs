@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-// Jobs 26 and 27: the main menu's pickups (the bottle and the envelope are in MainMenu.cs; GiveCoins), the next-update
+// The main menu's pickups (the bottle and the envelope are in MainMenu.cs; GiveCoins), the next-update
 // banner (0 close, 2 its text, 3 Facebook; nothing in the game opens it), and the quit dialog that the back key opens
 // (AskExit) with its question, No and Yes.
 public partial class Scene

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Jobs 15 and 16, buttons of the settings banner: GoogleConnect (sign in or out, its material shows which), the game
+// Buttons of the settings banner: GoogleConnect (sign in or out, its material shows which), the game
 // services group (achievements and leaderboard; iOS hides the group) and RestoreButton (restore the cloud save).
 public partial class Scene
 {

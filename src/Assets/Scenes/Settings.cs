@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Jobs 23 to 25, the settings banner that SettingsButton opens: 0 close, 1 title, 2 music and 3 sound (children 0 on,
+// The settings banner that SettingsButton opens: 0 close, 1 title, 2 music and 3 sound (children 0 on,
 // 1 off, 2 label), the language, about-us and tips buttons, the social links and the game-service buttons; and the
 // banners it opens: language (0 close, 1..11 the flags in language order, 12 title, 13 Facebook), about us, tips
 // (0 close, 1 and 2 the arrows, 3 title, 4 the tip, 5 its count, 6 the secret codes with their input field).

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-// Job 14, the status banner that LevelButton opens: 0 close, 1 the achievements scroll (AchievementScroll, the eight
+// The status banner that LevelButton opens: 0 close, 1 the achievements scroll (AchievementScroll, the eight
 // AchievementButton), 2..5 the level, fish-to-go, collection and caught texts.
 public partial class Scene
 {

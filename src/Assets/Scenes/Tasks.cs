@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-// Job 12, tasks: the task banner (0 close, 1 collect or skip by ad, 2 its label, 3..5 texts, 6 the coins, 10 the
+// Tasks: the task banner (0 close, 1 collect or skip by ad, 2 its label, 3..5 texts, 6 the coins, 10 the
 // prize) that TaskButton opens; the bottle counts for the bottle tasks.
 public partial class Scene
 {

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-// Job 13, the red-envelope event: its banner (0 close, 1 play, 2..6 the parts each opener shows, 7 title, 8 the
+// The red-envelope event: its banner (0 close, 1 play, 2..6 the parts each opener shows, 7 title, 8 the
 // event's timer) that the red envelope opens, and the weather button during the event climate.
 public partial class Scene
 {
